@@ -1,0 +1,6 @@
+using Melroro.BusinessCommon.Global;
+
+namespace Melroro.BusinessCommon.Services
+{
+    public delegate void TipMessageHandler(TipMessageType messagType, string title, string message);
+}

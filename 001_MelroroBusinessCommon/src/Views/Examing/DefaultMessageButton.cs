@@ -1,0 +1,8 @@
+namespace Melroro.BusinessCommon.Views.Examing
+{
+    public enum DefaultMessageButton
+    {
+        OK = 0,
+        Cancel = 1
+    }
+}

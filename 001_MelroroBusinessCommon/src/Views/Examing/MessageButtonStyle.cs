@@ -1,0 +1,11 @@
+using System;
+
+namespace Melroro.BusinessCommon.Views.Examing
+{
+    [Flags]
+    public enum MessageButtonStyle
+    {
+        OK = 0,
+        Cancel = 1
+    }
+}

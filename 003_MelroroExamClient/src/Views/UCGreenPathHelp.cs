@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace Melroro.ExamClient.Views
+{
+    public partial class UCGreenPathHelp : UserControl
+    {
+        public UCGreenPathHelp()
+        {
+            InitializeComponent();
+        }
+    }
+}
