@@ -222,7 +222,7 @@ namespace Melroro.Uninst
         /// <param name="executeDirctory">卸载目录</param>
         private static void ClearOtherFiles(string executeDirctory)
         {
-            string rootDirectory = executeDirctory.Substring(0, 1) + ":\\";
+            string rootDirectory = Path.GetPathRoot(executeDirctory);
 
             string[] files = Directory.GetFiles(rootDirectory, "*.melroro");
 

@@ -131,6 +131,7 @@ namespace Melroro.Common.Util
 			string appPathAndName = assembly.Location;
 
 			string strStartPath = Environment.GetFolderPath(Environment.SpecialFolder.Startup);
+			if (string.IsNullOrEmpty(strStartPath)) return;
 			string[] filesName = Directory.GetFiles(strStartPath, appName + ".lnk");
 
 			if (isStart)

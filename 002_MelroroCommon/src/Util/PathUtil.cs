@@ -28,6 +28,9 @@ namespace Melroro.Common.Util
 		/// <returns></returns>
 		public static string GetRelativePath(string strPathRoot, string strPathCurrent)
 		{
+			//Mono下的路径以/分隔
+			strPathRoot = strPathRoot.Replace('/', '\\');
+			strPathCurrent = strPathCurrent.Replace('/', '\\');
 			if (!strPathRoot.EndsWith(@"\"))
 			{
 				strPathRoot += @"\";
@@ -120,6 +123,8 @@ namespace Melroro.Common.Util
 		public static string GetFullPath(string filePath)
 		{
 			if (string.IsNullOrEmpty(filePath)) return "";
+			//Mono下：本系统的绝对路径以/开头，路径分隔符为/
+			if (Path.DirectorySeparatorChar == '/' && filePath.StartsWith("/")) return Path.GetFullPath(filePath.Replace('\\', '/'));
 			//去掉前面的 \ 号
 			string tempPath = filePath.Trim(new char[] { '\\', '/' });
 			if (System.IO.Path.IsPathRooted(tempPath))
@@ -128,7 +133,7 @@ namespace Melroro.Common.Util
 			//处理相对路径
 			string rootFilePath = GetExecuteDirctory();
 			string strTempPath = CheckDirectory(rootFilePath) + tempPath;
-			return Path.GetFullPath(strTempPath);
+			return Path.GetFullPath(strTempPath.Replace('\\', Path.DirectorySeparatorChar));
 
 
 		}

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 using Common.Logging;
 
@@ -138,8 +138,8 @@ namespace Melroro.Common.Util.Compress
 				int size = 2048;
 				byte[] data = new byte[2048];
 
-				string baseDirectory = PathUtil.CheckDirectory(PathUtil.GetFullPath(saveDictionary));
-				string entryName = Path.GetFullPath(PathUtil.GetFullPath(saveDictionary) + @"\" + entry.Name);
+				string baseDirectory = PathUtil.CheckDirectory(PathUtil.GetFullPath(saveDictionary)).Replace('\\', Path.DirectorySeparatorChar);
+				string entryName = Path.GetFullPath((PathUtil.GetFullPath(saveDictionary) + @"\" + entry.Name).Replace('\\', Path.DirectorySeparatorChar));
 				if (!entryName.StartsWith(baseDirectory, StringComparison.OrdinalIgnoreCase))
 				{
 					throw new BusinessException("压缩包内文件" + entry.Name + "的路径超出解压目录");
