@@ -104,6 +104,10 @@ namespace Melroro.Windows.Forms
             {
                 base.OnPaint(pevent);
             }
+            else
+            {
+                vistaRender.PaintFlatButton(style, pevent);
+            }
         }
 
 

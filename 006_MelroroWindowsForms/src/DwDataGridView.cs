@@ -59,6 +59,7 @@ namespace Melroro.Windows.Forms
             column.HeaderText = headerText;
             column.ButtonText = buttonText;
             column.ButtonClick += buttonCellClickHandler;
+            base.Columns.Add(column);
             return column;
         }
 

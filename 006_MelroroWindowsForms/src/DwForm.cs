@@ -17,6 +17,7 @@ namespace Melroro.Windows.Forms
         public DwForm()
         {
             InitializeComponent();
+            if (sc == null) sc = SynchronizationContext.Current;
         }       
         internal void SetToolTip(string caption, Control control)
         {

@@ -68,6 +68,10 @@ namespace Melroro.Windows.Forms
             {
                 render.PaintVistaPanel(e);
             }
+            else if (panleStyle == PanelStyle.Round || panleStyle == PanelStyle.Rounded)
+            {
+                render.PaintRoundPanel(e);
+            }
             else
             {
                 if (canGradient)

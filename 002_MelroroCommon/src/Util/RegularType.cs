@@ -31,7 +31,19 @@ namespace Melroro.Common.Util
         /// </summary>
         Identification,
         Int,
-        Float
+        Float,
+        /// <summary>
+        /// 不做格式限制
+        /// </summary>
+        None,
+        /// <summary>
+        /// 只能输入数字
+        /// </summary>
+        Digit,
+        /// <summary>
+        /// 不限制输入
+        /// </summary>
+        NoLimit
     }
 
 }

@@ -68,6 +68,9 @@ namespace Melroro.Common.Util
 			list.Add(6, Identification);
 			list.Add(7, Int);
 			list.Add(8, Float);
+			list.Add(9, All);
+			list.Add(10, @"^\d*$");
+			list.Add(11, All);
 		}
 	}
 }

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace Melroro.Windows.Forms
+{
+    /// <summary>
+    /// ProgressBar
+    /// </summary>
+    public class DwProgressBar : ProgressBar
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace Melroro.Windows.Forms
+{
+    /// <summary>
+    /// SplitContainer
+    /// </summary>
+    public class DwSplitContainer : SplitContainer
+    {
+    }
+}
