@@ -18,6 +18,7 @@ namespace Melroro.Windows.Forms
         {
             InitializeComponent();
             if (sc == null) sc = SynchronizationContext.Current;
+            if (Melroro.Common.Util.ApplicationUtil.MainSynchronContext == null) Melroro.Common.Util.ApplicationUtil.MainSynchronContext = sc;
         }       
         internal void SetToolTip(string caption, Control control)
         {

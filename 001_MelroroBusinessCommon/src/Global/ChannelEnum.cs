@@ -13,6 +13,9 @@ namespace Melroro.BusinessCommon.Global
         /// <summary>
         /// Http
         /// </summary>
-        Http = 1
+        Http = 1,
+
+        /// <summary>考试机的通道（Http）</summary>
+        ExamClient = 2
     }
 }

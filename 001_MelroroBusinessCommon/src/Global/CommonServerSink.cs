@@ -1,6 +1,5 @@
 using System;
 using Melroro.Framework.Sinks;
-using Melroro.Framework.Logging;
 using Melroro.Common.Util;
 using Melroro.Framework.Channel;
 using Melroro.Common.Exceptions;

@@ -24,7 +24,13 @@ namespace Melroro.BusinessCommon.Global
         /// <summary>
         /// 成功
         /// </summary>
-        Success = 3
+        Success = 3,
+
+        /// <summary>下载结束但数据不完整（同Failed）</summary>
+        DownloadFinished = Failed,
+
+        /// <summary>数据完整（同Success）</summary>
+        Finished = Success
 
     }
 }

@@ -20,6 +20,26 @@ namespace Melroro.BusinessCommon.Global
         /// <summary>
         /// 考生状态-交卷
         /// </summary>
-        SubmitState = 2
+        SubmitState = 2,
+
+        初始化 = InitState,
+
+        Any = InitState,
+
+        待考 = WaitingState,
+
+        Startup = WaitingState,
+
+        在考 = ExamingState,
+
+        Examing = ExamingState,
+
+        答题状态 = ExamingState,
+
+        交卷 = SubmitState,
+
+        交卷状态 = SubmitState,
+
+        Submit = SubmitState
     }
 }

@@ -13,6 +13,10 @@ namespace Melroro.BusinessCommon.Global
         /// <summary>
         /// 处理作弊
         /// </summary>
-        DealCheat
+        DealCheat,
+
+        Information,
+
+        Important
     }
 }

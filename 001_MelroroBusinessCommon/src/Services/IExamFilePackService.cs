@@ -1,5 +1,4 @@
 using System;
-using Melroro.Common.Util.Network;
 
 namespace Melroro.BusinessCommon.Services
 {

@@ -1,7 +1,6 @@
 using System;
 using Melroro.BusinessCommon.Models.Files.Local;
 using Melroro.BusinessCommon.Global;
-using Melroro.Common.Util.Network;
 
 namespace Melroro.BusinessCommon.Services
 {

@@ -93,6 +93,14 @@ namespace Melroro.Common.Util
 		}
 
 		/// <summary>
+		/// 列表是否为空（List同时是ICollection和ICollection&lt;T&gt;，以此消除二者的歧义）
+		/// </summary>
+		public static bool IsNullOrEmpty<T>(List<T> list)
+		{
+			return IsNullOrEmpty((ICollection<T>)list);
+		}
+
+		/// <summary>
 		/// 判断此 对象 是否为 列表的 最后一个索引
 		/// </summary>
 		/// <param name="list"></param>

@@ -1,18 +1,14 @@
 using Common.Logging;
 using Melroro.BusinessCommon.Global;
-using Melroro.BusinessCommon.Models.Files.Delete;
 using Melroro.BusinessCommon.Models.Files.RoundPwd;
 using Melroro.BusinessCommon.Services;
 using Melroro.Common.Exceptions;
 using Melroro.Common.Util;
 using Melroro.Framework.Core;
-using Melroro.Framework.Core.DataBase;
 using Melroro.Framework.Core.Exceptions;
 using Melroro.Framework.Server;
 using System;
 using System.IO;
-using Melroro.Common.Util.ADODB;
-using Melroro.BusinessCommon.Models.Nodes.Statistics;
 using Melroro.BusinessCommon.Services.Impl;
 
 

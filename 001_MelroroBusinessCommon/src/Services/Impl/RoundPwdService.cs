@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Melroro.BusinessCommon.Models.Files.RoundPwd;
 using Melroro.BusinessCommon.Global;
-using Melroro.BusinessCommon.Services.Impl.Key;
 using Melroro.Common.Util.Files;
 
 namespace Melroro.BusinessCommon.Services.Impl

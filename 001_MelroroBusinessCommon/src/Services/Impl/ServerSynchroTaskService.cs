@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using Melroro.BusinessCommon.Global;
 using Melroro.BusinessCommon.Models.Files.TaskRecord;
-using Melroro.Common.Listeners;
 using Melroro.Common.Util;
 using Melroro.Common.Util.Files;
 using AsynchronousCodeBlocks;

@@ -3,6 +3,8 @@ namespace Melroro.BusinessCommon.Views.Examing
     public enum DefaultMessageButton
     {
         OK = 0,
-        Cancel = 1
+        Cancel = 1,
+
+        SecondButton = Cancel
     }
 }

@@ -6,6 +6,8 @@ namespace Melroro.BusinessCommon.Views.Examing
     public enum MessageButtonStyle
     {
         OK = 0,
-        Cancel = 1
+        Cancel = 1,
+
+        OKAndCancelButton = OK | Cancel
     }
 }

@@ -183,7 +183,7 @@ namespace Melroro.BusinessCommon.Views.Examing
         }
         protected virtual void AddPictureButton(BaseQuestion baseQuestion)
         {
-            if (baseQuestion == null || baseQuestion.Ref.IsNullOrEmpty())
+            if (baseQuestion == null || ArrayUtil.IsNullOrEmpty(baseQuestion.Ref))
             {
                 return;
             }
@@ -241,7 +241,7 @@ namespace Melroro.BusinessCommon.Views.Examing
         }
         protected virtual void LoadOption(List<Answer> answerList)
         {
-            if (answerList.IsNullOrEmpty())
+            if (ArrayUtil.IsNullOrEmpty(answerList))
             {
                 return;
             }
@@ -250,7 +250,7 @@ namespace Melroro.BusinessCommon.Views.Examing
             foreach (Answer a in answerList)
             {
                 UCOption ucOption = new UCOption();
-                ucOption.OptionNumber = i.GetNumberChar();
+                ucOption.OptionNumber = StringUtil.GetNumberChar(i);
                 ucOption.OptionContent = a.Value;
                 ucOption.AnswerID = a.AID;
                 AddControl(optionLeft, ucOption);
@@ -260,7 +260,7 @@ namespace Melroro.BusinessCommon.Views.Examing
         }
         protected virtual void LoadSingleOption(List<Answer> answerList)
         {
-            if (answerList.IsNullOrEmpty())
+            if (ArrayUtil.IsNullOrEmpty(answerList))
             {
                 return;
             }
@@ -270,7 +270,7 @@ namespace Melroro.BusinessCommon.Views.Examing
             {
                 UCSingleOption ucOption = new UCSingleOption();
                 ucOption.CheckChangedHander += new EventHandler(OptionCheck_Changed);
-                ucOption.OptionNumber = i.GetNumberChar();
+                ucOption.OptionNumber = StringUtil.GetNumberChar(i);
                 ucOption.OptionContent = a.Value;
                 ucOption.AnswerID = a.AID;
                 ucOption.Check = a.IsChecked;
@@ -283,7 +283,7 @@ namespace Melroro.BusinessCommon.Views.Examing
 
         protected virtual void LoadEmptySingleOption(List<Answer> answerList)
         {
-            if (answerList.IsNullOrEmpty())
+            if (ArrayUtil.IsNullOrEmpty(answerList))
             {
                 return;
             }
@@ -293,7 +293,7 @@ namespace Melroro.BusinessCommon.Views.Examing
             {
                 UCSingleOption ucOption = new UCSingleOption();
                 ucOption.CheckChangedHander += new EventHandler(OptionCheck_Changed);
-                ucOption.OptionNumber = i.GetNumberChar();
+                ucOption.OptionNumber = StringUtil.GetNumberChar(i);
                 ucOption.AnswerID = a.AID;
                 ucOption.Check = a.IsChecked;
                 ucOption.CurrentAnswer = a;
@@ -306,7 +306,7 @@ namespace Melroro.BusinessCommon.Views.Examing
 
         protected virtual void LoadMultOption(List<Answer> answerList)
         {
-            if (answerList.IsNullOrEmpty())
+            if (ArrayUtil.IsNullOrEmpty(answerList))
             {
                 return;
             }
@@ -316,7 +316,7 @@ namespace Melroro.BusinessCommon.Views.Examing
             {
                 UCMultOption ucOption = new UCMultOption();
                 ucOption.CheckChangedHander += new EventHandler(OptionCheck_Changed);
-                ucOption.OptionNumber = i.GetNumberChar();
+                ucOption.OptionNumber = StringUtil.GetNumberChar(i);
                 ucOption.OptionContent = a.Value;
                 ucOption.AnswerID = a.AID;
                 ucOption.Check = a.IsChecked;
@@ -329,7 +329,7 @@ namespace Melroro.BusinessCommon.Views.Examing
 
         protected virtual void LoadEmptyMultOption(List<Answer> answerList)
         {
-            if (answerList.IsNullOrEmpty())
+            if (ArrayUtil.IsNullOrEmpty(answerList))
             {
                 return;
             }
@@ -339,7 +339,7 @@ namespace Melroro.BusinessCommon.Views.Examing
             {
                 UCMultOption ucOption = new UCMultOption();
                 ucOption.CheckChangedHander += new EventHandler(OptionCheck_Changed);
-                ucOption.OptionNumber = i.GetNumberChar();
+                ucOption.OptionNumber = StringUtil.GetNumberChar(i);
                 ucOption.AnswerID = a.AID;
                 ucOption.Check = a.IsChecked;
                 ucOption.CurrentAnswer = a;

@@ -1,15 +1,8 @@
 using	System.Drawing;
 using System.Windows.Forms;
 using Melroro.BusinessCommon.Global;
-using Melroro.BusinessCommon.Global.EventArgs;
 using Melroro.BusinessCommon.Models.Files.Paper;
-using Melroro.Common.Util.Logger;
-using Melroro.Common.Util.Paper;
-using Melroro.Common.Util.Resource;
-using Melroro.Common.Util.Resource.Bitmap;
-using Melroro.Common.Util.Resource.Images;
 using Melroro.Windows.Forms;
-using Melroro.Windows.Forms.Windows;
 using Melroro.BusinessCommon.Services;
 
 namespace Melroro.BusinessCommon.Views.Examing

@@ -60,7 +60,7 @@ namespace Melroro.BusinessCommon.Views.Examing
         public UCItem()
         {
             Font = itemFont;
-            this.Style = ButtonStyle.Normal;
+            this.Style = Melroro.Windows.Forms.ButtonStyle.Normal;
             this.UseVisualStyleBackColor = true;
             this.BackColor = Color.Transparent;
         }

@@ -1,17 +1,9 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Melroro.BusinessCommon.Classes;
 using Melroro.BusinessCommon.Global;
-using Melroro.BusinessCommon.Global.EventArgs;
 using Melroro.BusinessCommon.Models.Files.Paper;
-using Melroro.Common.Util.Logger;
-using Melroro.Common.Util.Paper;
-using Melroro.Common.Util.Resource;
-using Melroro.Common.Util.Resource.Bitmap;
-using Melroro.Common.Util.Resource.Images;
 using Melroro.Windows.Forms;
-using Melroro.Windows.Forms.Windows;
 
 namespace Melroro.BusinessCommon.Views.Examing
 {

@@ -31,7 +31,7 @@ namespace Melroro.BusinessCommon.Views.Examing
             this.components = new System.ComponentModel.Container();
             this.rtbTypeTitle = new Melroro.Windows.Forms.DwRichTextBox();
             this.pnlContent = new Melroro.Windows.Forms.DwPanel();
-            this.collapseButton1 = new CollapseButton();
+            this.collapseButton1 = new Melroro.Windows.Forms.DwCollapseButton();
             this.SuspendLayout();
             // 
             // rtbTypeTitle
@@ -94,7 +94,7 @@ namespace Melroro.BusinessCommon.Views.Examing
         #endregion
 
         private Melroro.Windows.Forms.DwRichTextBox rtbTypeTitle;
-        private CollapseButton collapseButton1;
+        private Melroro.Windows.Forms.DwCollapseButton collapseButton1;
         private Melroro.Windows.Forms.DwPanel pnlContent;
     }
 }

@@ -8,7 +8,7 @@ namespace Melroro.BusinessCommon.Models.Files.ExamArrange
     /// </summary>
     [XmlTypeAttribute(AnonymousType = true)]
     [Serializable]
-    public class Exam
+    public partial class Exam
     {
         private string examineeID;
 

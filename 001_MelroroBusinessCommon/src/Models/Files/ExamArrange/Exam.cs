@@ -4,25 +4,12 @@ using System.Xml.Serialization;
 namespace Melroro.BusinessCommon.Models.Files.ExamArrange
 {
     /// <summary>
-    /// Exam - 考试安排考场对象
+    /// Exam - 考试安排考场对象（其余成员在Exam.2.cs）
     /// </summary>
-    [SerializableAttribute()]
-    [XmlTypeAttribute(AnonymousType = true)]
-    public class Exam
+    public partial class Exam
     {
         // 考生时间调整
         private string adjustTime;
-        private string examineeID;
-
-        /// <summary>
-        /// ExamineeID - 属性ExamineeID
-        /// </summary>
-        [XmlAttributeAttribute()]
-        public string ExamineeID
-        {
-            get { return this.examineeID; }
-            set { this.examineeID = value; }
-        }
 
         /// <summary>
         /// AdjustTime - 属性AdjustTime

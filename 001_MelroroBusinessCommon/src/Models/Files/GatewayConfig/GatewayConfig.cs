@@ -1,7 +1,5 @@
 using System.Xml.Serialization;
-using Melroro.Common.Security;
 using System;
-using Melroro.Common.Util.Cryptography;
 using Melroro.Common.Exceptions;
 using Melroro.Common.Util.Files;
 using Melroro.Common.Util;

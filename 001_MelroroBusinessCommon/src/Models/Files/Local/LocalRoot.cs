@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using Melroro.Common.Handles;
 using Melroro.BusinessCommon.Global;
 using Melroro.Common.Util.Files;
 

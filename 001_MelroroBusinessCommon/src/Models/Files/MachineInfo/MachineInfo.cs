@@ -15,6 +15,8 @@ namespace Melroro.BusinessCommon.Models.Files.MachineInfo
 
     public class MachineInfo : FileBase
     {
+        private List<Machine> machineList;
+
         [XmlElement("Machine", typeof(Machine))]
         public List<Machine> MachineList
         {

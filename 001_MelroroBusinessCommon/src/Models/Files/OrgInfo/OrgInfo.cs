@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Melroro.Common.Xml;
 using Melroro.Common.Util.Files;
 using Melroro.Common.Util;
 using System.Xml.Serialization;

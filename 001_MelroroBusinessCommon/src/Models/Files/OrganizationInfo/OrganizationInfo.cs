@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using System.Xml.Serialization;
 using Melroro.Common.Util.Files;
-using Melroro.BusinessCommon.Models.Nodes.Statistics;
 using Melroro.BusinessCommon.Global;
 using Melroro.BusinessCommon.Models.Files.RoomInfo;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using System.Text;
 using Melroro.BusinessCommon.Models.Files.AnswerFile;
 using Melroro.Common.Exceptions;
 using Melroro.Common.Util;
-using Melroro.Common.Xml;
 using Melroro.Framework;
 using Melroro.Common.Util.Files;
 using System.Xml.Serialization;

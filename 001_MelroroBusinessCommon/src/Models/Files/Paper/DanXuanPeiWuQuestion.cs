@@ -1,0 +1,9 @@
+using System;
+
+namespace Melroro.BusinessCommon.Models.Files.Paper
+{
+    [Serializable]
+    public class DanXuanPeiWuQuestion : BaseWithSubQuestion
+    {
+    }
+}
