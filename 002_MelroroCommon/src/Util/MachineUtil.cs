@@ -395,6 +395,19 @@ namespace Melroro.Common.Util
         /// <returns></returns>
         public static string GetCPUFrequency()
         {
+            try
+            {
+                return GetCPUFrequencyByWmi();
+            }
+            catch (NotImplementedException)
+            {
+                //Mono下没有WMI
+                return "";
+            }
+        }
+
+        private static string GetCPUFrequencyByWmi()
+        {
             ManagementClass oMClass = new ManagementClass("Win32_Processor");
             ManagementObjectCollection colObj = oMClass.GetInstances();
 
@@ -589,6 +602,18 @@ namespace Melroro.Common.Util
 
                 return strMAC.ToString();
 
+            }
+            catch (NotImplementedException)
+            {
+                //Mono下没有WMI：取已启用网卡的物理地址
+                System.Text.StringBuilder strMAC = new System.Text.StringBuilder();
+                foreach (System.Net.NetworkInformation.NetworkInterface nic in System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces())
+                {
+                    byte[] mac = nic.GetPhysicalAddress().GetAddressBytes();
+                    if (nic.OperationalStatus == System.Net.NetworkInformation.OperationalStatus.Up && mac.Length == 6)
+                        strMAC.Append((strMAC.Length > 0 ? "&" : "") + BitConverter.ToString(mac).Replace("-", ":"));
+                }
+                return strMAC.ToString();
             }
             catch (Exception ex)
             {

@@ -9,8 +9,6 @@ using Melroro.Common.Util.Files;
 using Melroro.ExamClient.Global;
 using Melroro.ExamClient.Services;
 using Melroro.Framework.Core;
-using Melroro.Logging;
-using Melroro.Windows.Forms.Common;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -136,7 +134,7 @@ namespace Melroro.ExamClient.Views
                 ClientInstructionLService.TipMessageNeed += new TipMessageHandler(InstructionTipMessageNeed);
             }
 
-            Sonic.Net.ThreadPool.ThreadPool.DefaultThreadPool._tpThreadExceptionHandler += OnExceptionRaised;
+            waitableasync.DefaultThreadPool._tpThreadExceptionHandler += OnExceptionRaised;
             String lockHotKeys = ExamClientFile.ExamConfigFile.LockHotKeys;
             if (lockHotKeys == null)
             {
@@ -367,11 +365,11 @@ namespace Melroro.ExamClient.Views
             else
             {
                 MSMachine machine = MachineStateLService.GetMachine();
-                if (String.Equals(machine.State, ((Int32)MachineState.Init).ToString()))
+                if (String.Equals(machine.State, ((Int32)StateCodeEnum.InitState).ToString()))
                 {
                     this.ChangeToInit();//初始化状态直接初始化界面
                 }
-                else if (String.Equals(machine.State, ((Int32)MachineState.Waiting).ToString()))//等待状态
+                else if (String.Equals(machine.State, ((Int32)StateCodeEnum.WaitingState).ToString()))//等待状态
                 {
                     if (!this.CheckMachineStateInfo(machine))
                     {
@@ -382,7 +380,7 @@ namespace Melroro.ExamClient.Views
                         this.ChangeToWaiting();
                     }
                 }
-                else if (String.Equals(machine.State, ((Int32)MachineState.Examing).ToString()))//考试状态
+                else if (String.Equals(machine.State, ((Int32)StateCodeEnum.ExamingState).ToString()))//考试状态
                 {
                     if (!this.CheckMachineStateInfo(machine))
                     {
@@ -393,7 +391,7 @@ namespace Melroro.ExamClient.Views
                         this.ChangeToExaming();
                     }
                 }
-                else if (String.Equals(machine.State, ((Int32)MachineState.Submit).ToString()))//交卷状态
+                else if (String.Equals(machine.State, ((Int32)StateCodeEnum.SubmitState).ToString()))//交卷状态
                 {
                     if (!this.CheckMachineStateInfo(machine))
                     {
@@ -468,7 +466,7 @@ namespace Melroro.ExamClient.Views
                 }
 
                 MSMachine machine = MachineStateLService.GetMachine();
-                if (String.Equals(machine.State, ((Int32)MachineState.Waiting).ToString()))
+                if (String.Equals(machine.State, ((Int32)StateCodeEnum.WaitingState).ToString()))
                 {
                     if (this.Controls.Contains(ucWaiting))
                     {
@@ -477,7 +475,7 @@ namespace Melroro.ExamClient.Views
                     }
                 }
                 UCAnswerPanel panel = GetAnswerPanel();
-                if (String.Equals(machine.State, ((Int32)MachineState.Examing).ToString()))
+                if (String.Equals(machine.State, ((Int32)StateCodeEnum.ExamingState).ToString()))
                 {
                     if (this.Controls.Contains(panel))
                     {

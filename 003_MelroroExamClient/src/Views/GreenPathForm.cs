@@ -4,9 +4,8 @@ using System.Windows.Forms;
 
 using AsynchronousCodeBlocks;
 using Melroro.BusinessCommon.Global;
-using Melroro.BusinessCommon.Global.CommonFile;
+using static Melroro.BusinessCommon.Global.CommonFile;
 using Melroro.BusinessCommon.Models.Files.AnswerFile;
-using Melroro.BusinessCommon.Models.Files.ExamInfo;
 using Melroro.BusinessCommon.Services;
 using Melroro.BusinessCommon.Views;
 using Melroro.BusinessCommon.Views.Examing;

@@ -1,5 +1,4 @@
 using Melroro.BusinessCommon.Models;
-using Melroro.BusinessCommon.Models.Files.Setting;
 using Melroro.Windows.Forms;
 using System;
 using System.Windows.Forms;

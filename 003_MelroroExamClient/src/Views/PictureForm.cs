@@ -2,10 +2,9 @@ using System.Windows.Forms;
 using Melroro.Windows.Forms;
 using Melroro.BusinessCommon.Services;
 using Melroro.ExamClient.Global;
-using Melroro.ExamClient.Global.ExamClientFile;
-using Melroro.BusinessCommon.Global.CommonFile;
+using static Melroro.ExamClient.Global.ExamClientFile;
+using static Melroro.BusinessCommon.Global.CommonFile;
 using Melroro.Common.Util;
-using Melroro.BusinessCommon.Services.Encryption;
 using Melroro.Common.Exceptions;
 using Melroro.BusinessCommon.Models.Files.MachineState;
 

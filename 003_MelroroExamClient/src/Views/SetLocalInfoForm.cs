@@ -7,7 +7,6 @@ using Melroro.BusinessCommon.Services;
 using Melroro.ExamClient.Services;
 using Melroro.Common.Util;
 using Melroro.Common.Exceptions;
-using Melroro.Common.Log;
 using Melroro.BusinessCommon.Global;
 using Melroro.BusinessCommon.Models.Files.MachineState;
 

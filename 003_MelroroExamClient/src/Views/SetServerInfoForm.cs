@@ -1,7 +1,6 @@
 namespace Melroro.ExamClient.Views
 {
     using Melroro.BusinessCommon.Global;
-    using Melroro.BusinessCommon.Global.Operation;
     using Melroro.BusinessCommon.Models.Files.MachineInfo;
     using Melroro.BusinessCommon.Models.Files.MachineState;
     using Melroro.BusinessCommon.Models.Server;

@@ -7,7 +7,6 @@ using Melroro.ExamClient.Global;
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Melroro.BusinessCommon.Models.Files.Configuration;
 
 namespace Melroro.ExamClient.Views
 {

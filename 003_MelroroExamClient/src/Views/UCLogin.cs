@@ -9,7 +9,6 @@ using Melroro.BusinessCommon.Views.Examing;
 using Melroro.ExamClient.Global;
 using Melroro.ExamClient.Properties;
 using Melroro.ExamClient.Services;
-using Melroro.ExamClient.Services.Impls;
 
 using Common.Logging;
 using Melroro.BusinessCommon.Models.Files.ExamArrange;

@@ -67,7 +67,8 @@ namespace Melroro.Framework.Core
         /// </summary>
         public static void ShowExceptionMessage(Exception ex)
         {
-            if (ex == null)
+            //程序自己退出（关闭、重启）时，已释放的窗体引发的异常不提示
+            if (ex == null || (ex is ObjectDisposedException && ApplicationUtil.IsCloseFromApplication))
             {
                 return;
             }

@@ -1,9 +1,6 @@
 using System;
-using Melroro.Common.Net;
-using Melroro.Framework.Serializer;
 using Melroro.BusinessCommon.Models.Files.MachineState;
 using Melroro.ExamClient.Services.Imp;
-using Melroro.BusinessCommon.Models.Files.ExamInfo;
 using Melroro.BusinessCommon.Global;
 
 namespace Melroro.ExamClient.Models.State

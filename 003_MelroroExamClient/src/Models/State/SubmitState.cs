@@ -11,7 +11,7 @@ namespace Melroro.ExamClient.Models.State
     {
         public SubmitState()
         {
-            this.MyState = StateCodeEnum.交卷.ToString();
+            this.MyState = ((int)StateCodeEnum.交卷).ToString();
         }
         public override void UndoSubmit(MachineStateService manager, int adjustTime)
         {

@@ -10,7 +10,6 @@ using Melroro.Common.Exceptions;
 using System.IO;
 using Melroro.Common.Util.Files;
 using Melroro.Common.Util;
-using Melroro.Common.Remote;
 using Melroro.BusinessCommon.Models.Files.RoundInfo;
 using AsynchronousCodeBlocks;
 

@@ -2,7 +2,6 @@ namespace Melroro.ExamClient.Services.Imp
 {
     using AsynchronousCodeBlocks;
     using Melroro.BusinessCommon.Global;
-    using Melroro.BusinessCommon.Global.Operation;
     using Melroro.BusinessCommon.Models.Files.MachineInfo;
     using Melroro.BusinessCommon.Models.Files.MachineState;
     using Melroro.BusinessCommon.Models.Files.OrganizationInfo;

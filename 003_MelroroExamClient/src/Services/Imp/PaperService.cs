@@ -2,7 +2,6 @@ namespace Melroro.ExamClient.Services.Imp
 {
     using AsynchronousCodeBlocks;
     using Melroro.BusinessCommon.Global;
-    using Melroro.BusinessCommon.Global.Operation;
     using Melroro.BusinessCommon.Models.Files.AnswerFile;
     using Melroro.BusinessCommon.Models.Files.ExamArrange;
     using Melroro.BusinessCommon.Models.Files.ExamConfig;

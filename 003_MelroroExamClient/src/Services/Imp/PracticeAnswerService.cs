@@ -1,5 +1,4 @@
 using System;
-using Melroro.BusinessCommon.Services.Imp;
 using Melroro.BusinessCommon.Models.Files.MachineState;
 using Melroro.BusinessCommon.Models.Files.Paper;
 using Melroro.BusinessCommon.Models.Files.AnswerFile;

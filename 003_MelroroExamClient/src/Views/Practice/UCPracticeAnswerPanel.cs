@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Melroro.ExamClient.Global;
-using Melroro.BusinessCommon.Models.Files.Configuration;
 using Melroro.BusinessCommon.Models.Files.Paper;
-using Melroro.Logging;
 using Melroro.BusinessCommon.Models.Files.MachineState;
 using Melroro.BusinessCommon.Models.Files.AnswerFile;
 using System.ComponentModel;

@@ -270,6 +270,11 @@ namespace Melroro.BusinessCommon.Models.Files.AnswerFile
         /// 复制一个新的答案文件
         /// </summary>
         /// <returns></returns>
+        public string GetExamineeId()
+        {
+            return this.ExamineeID;
+        }
+
         public AnswerFile Clone()
         {
             AnswerFile result = new AnswerFile();

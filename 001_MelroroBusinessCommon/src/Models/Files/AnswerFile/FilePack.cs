@@ -44,6 +44,63 @@ namespace Melroro.BusinessCommon.Models.Files.AnswerFile
         }
 
         /// <summary>
+        /// 总题数（含小题）
+        /// </summary>
+        public int GetTotalCount()
+        {
+            return ToInt(answer == null ? null : answer.Total);
+        }
+
+        /// <summary>
+        /// 已作答题数（含小题）
+        /// </summary>
+        public int GetAnswerCount()
+        {
+            return ToInt(answer == null ? null : answer.AnswerCount);
+        }
+
+        /// <summary>
+        /// 大题总数
+        /// </summary>
+        public int GetBaseQuestionCount()
+        {
+            return answer == null ? 0 : answer.GetBaseQuestionCount();
+        }
+
+        /// <summary>
+        /// 已作答的大题数
+        /// </summary>
+        public int GetBaseAnswerCount()
+        {
+            return answer == null ? 0 : answer.GetBaseAnswerCount();
+        }
+
+        public AFQuestion GetAFQuestionById(string qTID, string baseQID, string subQID)
+        {
+            return answer == null ? null : answer.GetAFQuestionById(qTID, baseQID, subQID);
+        }
+
+        public void UpdateAnswerCount()
+        {
+            answer.UpdateAnswerCount();
+        }
+
+        public void UpdateCurrentIndex(int baseNumber, int subNumber)
+        {
+            answer.UpdateCurrentIndex(baseNumber, subNumber);
+        }
+
+        public void UpdateTotalCount()
+        {
+            answer.UpdateTotalCount();
+        }
+
+        public void UpdateQuestionType(Melroro.BusinessCommon.Models.Files.Paper.QuestionType questionType)
+        {
+            answer.UpdateQuestionType(questionType);
+        }
+
+        /// <summary>
         /// 根据题型ID获取作答的题型
         /// </summary>
         public AFQuestionType GetAFQuestionType(string typeId)
@@ -79,6 +136,12 @@ namespace Melroro.BusinessCommon.Models.Files.AnswerFile
         public int GetCurrentSubNumber()
         {
             return GetIndexPart(1);
+        }
+
+        private static int ToInt(string value)
+        {
+            int number;
+            return int.TryParse(value, out number) ? number : 0;
         }
 
         private int GetIndexPart(int part)
