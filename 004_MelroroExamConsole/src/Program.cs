@@ -1,6 +1,5 @@
 using System;
 using Melroro.Framework.Core;
-using Melroro.Framework.Services.Impl;
 using log4net;
 using System.Runtime.InteropServices;
 using Melroro.BusinessCommon.Global;

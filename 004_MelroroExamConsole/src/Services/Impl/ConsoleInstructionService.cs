@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Melroro.BusinessCommon.Models.Files.AnswerFile;
 using Melroro.BusinessCommon.Services;
 using Melroro.Framework.Core;
-using Melroro.Framework.Services;
-using Melroro.Framework.Services.Impl.Datasources;
 using log4net;
 using System.Diagnostics;
 using Melroro.Common.Util;
@@ -119,10 +117,19 @@ namespace Melroro.ExamConsole.Services.Impl
                 {
                     return;
                 }
+                //Mono下考试机的进程名为mono，以其命令行判断
+                foreach (Process mono in Process.GetProcesses())
+                {
+                    string cmdline = "/proc/" + mono.Id + "/cmdline";
+                    if (mono.ProcessName.StartsWith("mono") && System.IO.File.Exists(cmdline) && System.IO.File.ReadAllText(cmdline).Contains("Melroro.ExamClient.exe"))
+                    {
+                        return;
+                    }
+                }
 
                 String exeInstallDir = PathUtil.GetExecuteDirctory();
                 Process process = new Process();
-                process.StartInfo.FileName = exeInstallDir + "\\Melroro.ExamClient.exe";
+                process.StartInfo.FileName = PathUtil.GetFullPath(exeInstallDir + "\\Melroro.ExamClient.exe");
                 process.StartInfo.WorkingDirectory = exeInstallDir;
                 process.Start();
             }
