@@ -1,5 +1,6 @@
 using System.IO;
 using Melroro.BusinessCommon.Global;
+using Melroro.BusinessCommon.Services;
 using Melroro.Framework.Core;
 
 namespace Melroro.Tests
@@ -13,6 +14,7 @@ namespace Melroro.Tests
     {
         public static void Start(string serverIp = "", string serverPort = "13410")
         {
+            string channelFirst = Framework.LoopbackChannel.Port;
             string data = Path.Combine(Helpers.BinDir, "Data", "RunData");
             if (Directory.Exists(data))
             {
@@ -28,5 +30,29 @@ namespace Melroro.Tests
         }
 
         public static T Get<T>(string name) => ApplicationContextManager.Get<T>(name);
+
+        /// <summary>The sample packs of tests/data/server, as the program names a file the user picked.</summary>
+        public static string SamplePack(string name) => Path.Combine(Helpers.BinDir, "..", "data", "server", "Data", "OriginalData", name);
+
+        /// <summary>Removes the packs the client holds.</summary>
+        public static void ClearPacks()
+        {
+            string original = Path.Combine(Helpers.BinDir, "Data", "OriginalData");
+            if (Directory.Exists(original))
+            {
+                Directory.Delete(original, true);
+            }
+            CommonFile.LoadFile();
+        }
+
+        /// <summary>Imports both sample packs as the login screen's buttons do, and sets the seat and room.</summary>
+        public static void ImportPacksAndSeat(string machineId = "1", string roomId = "01")
+        {
+            Get<IExamFilePackService>("ExamFilePackLService").ImportExamFilePack(SamplePack("New_" + SampleData.OrgId + ".zip"));
+            Get<IPaperFilePackService>("PaperFilePackLService").ImportPaperFilePack(SamplePack("PaperInfo.zip"), SampleData.SystemPwd);
+            Get<IMachineStateService>("MachineStateLService").UpdateMachine(null, null, "127.0.0.1", machineId);
+            var config = Get<Melroro.ExamClient.Services.IExamConfigService>("ExamConfigLService");
+            if (roomId == null) config.DeleteRoomId(); else config.UpdateRoomId(roomId);
+        }
     }
 }

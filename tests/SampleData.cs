@@ -67,6 +67,7 @@ namespace Melroro.Tests
                     examinees.Examinee.Add(new Examinee { ExamineeID = id, ExamineeName = "考生" + room + seat, Sex = "男", CardType = "身份证", CardID = "44010020000101" + room + seat.ToString("00"), Corp = "示例医院", Photo = id + ".jpg" });
                     using (var photo = new Bitmap(90, 120))
                     {
+                        Graphics.FromImage(photo).Clear(Color.LightGray);
                         photo.Save(Full(dir + "\\photo\\" + id + ".jpg"), ImageFormat.Jpeg);
                     }
                 }
@@ -150,6 +151,35 @@ namespace Melroro.Tests
             Write(dir + "_plain", "EncryptRoundPwd.xml", pwd);
             EncryptionUtil.EncryptFile(dir + "_plain\\EncryptRoundPwd.xml", dir + "\\EncryptRoundInfo\\" + OrgId + "_EncryptRoundPwd.xml", XmlFileKey);
             PackUtil.Pack(dir, zip);
+        }
+
+        /// <summary>
+        /// Writes what the exam server holds into dir (a path as the program names it): both packs,
+        /// unpacked too, the rounds' passwords (RoundPwd.xml, encrypted with the organization's keys)
+        /// and round 01 let in for both rooms (RoundState.xml).
+        /// </summary>
+        public static void MakeServerData(string dir)
+        {
+            string original = dir + "\\Data\\OriginalData";
+            MakeExamineePack(dir + "_examinee", original + "\\New_" + OrgId + ".zip");
+            MakePaperPack(dir + "_paper", original + "\\PaperInfo.zip");
+            PackUtil.UnPack(original + "\\New_" + OrgId + ".zip", original + "\\Examinee");
+            PackUtil.UnPack(original + "\\PaperInfo.zip", original + "\\Paper");
+            Write(dir + "\\Data\\RunData", "RoundPwd.xml", new Melroro.BusinessCommon.Models.Files.RoundPwd.RoundPwd
+            {
+                SystemPwd = EncryptionUtil.EncryptStringToBase64String(SystemPwd, "key-system-" + OrgId),
+                Round = new List<Melroro.BusinessCommon.Models.Files.RoundPwd.RPRound>
+                {
+                    new Melroro.BusinessCommon.Models.Files.RoundPwd.RPRound { RoundID = "01", TestPwd = EncryptionUtil.EncryptStringToBase64String(ExamPwd, "key-test-" + OrgId) },
+                    new Melroro.BusinessCommon.Models.Files.RoundPwd.RPRound { RoundID = "00", TestPwd = EncryptionUtil.EncryptStringToBase64String(TestRoundPwd, "key-test-" + OrgId) }
+                }
+            });
+            var state = new Melroro.BusinessCommon.Models.Files.RoundState.RoundState();
+            foreach (string room in Rooms)
+            {
+                state.Round.Add(new Melroro.BusinessCommon.Models.Files.RoundState.RSRound { RoomID = room, RoundID = "01", State = "0" });
+            }
+            Write(dir + "\\Data\\RunData", "RoundState.xml", state);
         }
 
         private static ERPRoundPwd RoundPwd(string room, string round, string examPwd, string monitorPwd)
@@ -260,6 +290,7 @@ namespace Melroro.Tests
             EncryptionUtil.EncryptFile(plain + "\\Paper.xml", papers + "\\Papers\\" + paperId + "\\Paper.xml", CorePwd(round));
             using (var image = new Bitmap(160, 120))
             {
+                Graphics.FromImage(image).Clear(Color.LightGray);
                 image.Save(Full(plain + "\\img1.jpg"), ImageFormat.Jpeg);
             }
             EncryptionUtil.EncryptFile(plain + "\\img1.jpg", papers + "\\Papers\\" + paperId + "\\img1.jpg", CorePwd(round));

@@ -109,6 +109,21 @@ namespace Melroro.Windows.Forms
             }
         }
 
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            // Mono按建句柄前的宽度折行，建句柄后按当前宽度重新折行
+            if (WordWrap)
+            {
+                WordWrap = false;
+                WordWrap = true;
+            }
+            if (autoHeight || autoWidth)
+            {
+                ReadjustSize();
+            }
+        }
+
         protected override void OnCreateControl()
         {
             base.OnCreateControl();

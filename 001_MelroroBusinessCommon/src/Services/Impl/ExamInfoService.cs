@@ -128,7 +128,7 @@ namespace Melroro.BusinessCommon.Services.Impl
         }
 
         private string examineePath = PathUtil.GetExecuteDirctory() + "\\Data\\OriginalData\\Examinee\\ExamineeInfo.xml";
-        private string paperPath = PathUtil.GetExecuteDirctory() + "\\Data\\OriginalData\\Paper\\papers";
+        private string paperPath = PathUtil.GetExecuteDirctory() + "\\Data\\OriginalData\\Paper\\Papers";
         private string paperZipPath = PathUtil.GetExecuteDirctory() + "\\Data\\OriginalData\\Paper\\papers.zip";
         /// <summary>
         /// 获取数据是否完整

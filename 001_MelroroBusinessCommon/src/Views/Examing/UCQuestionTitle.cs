@@ -23,7 +23,7 @@ namespace Melroro.BusinessCommon.Views.Examing
                 Font = new Font("宋体", 12F, FontStyle.Bold),
                 ForeColor = Color.FromArgb(0, 87, 146),
                 Location = new Point(0, 3),
-                Size = new Size(80, 20),
+                Size = new Size(80, 22),
                 TextAlign = ContentAlignment.TopRight
             };
             rtbContent = new DwRichTextBox

@@ -1,0 +1,78 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace Melroro.Tests
+{
+    /// <summary>
+    /// Works a screen as a user does: its event handlers and controls by name, and the modal
+    /// dialogs that a step shows answered in order (each handler gets the next one; message
+    /// boxes' texts are kept in Shown).
+    /// </summary>
+    public sealed class Ui : IDisposable
+    {
+        private readonly Queue<Action<Form>> handlers;
+        private readonly List<Form> seen = new List<Form>();
+        private readonly Timer timer = new Timer { Interval = 50 };
+
+        public readonly List<string> Shown = new List<string>();
+
+        public Ui(params Action<Form>[] handlers)
+        {
+            this.handlers = new Queue<Action<Form>>(handlers);
+            timer.Tick += Tick;
+            timer.Start();
+        }
+
+        public static Action<Form> Answer(DialogResult result) => form => form.DialogResult = result;
+
+        /// <summary>Runs an event handler of the control, as its button does.</summary>
+        public static void Click(object control, string handler)
+        {
+            try
+            {
+                control.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                    .Invoke(control, new object[] { control, EventArgs.Empty });
+            }
+            catch (TargetInvocationException ex)
+            {
+                throw ex.InnerException;
+            }
+        }
+
+        /// <summary>A field of the control, as the designer named it.</summary>
+        public static T Get<T>(object control, string field)
+        {
+            for (Type type = control.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (info != null) return (T)info.GetValue(control);
+            }
+            throw new MissingFieldException(field);
+        }
+
+        private void Tick(object sender, EventArgs e)
+        {
+            foreach (Form form in new ArrayList(Application.OpenForms))
+            {
+                if (form.Modal && form.Visible && !seen.Contains(form) && handlers.Count > 0)
+                {
+                    seen.Add(form);
+                    FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    Shown.Add(text == null ? form.GetType().Name : (string)text.GetValue(form));
+                    Action<Form> handler = handlers.Dequeue();
+                    form.BeginInvoke(handler, form);
+                }
+            }
+        }
+
+        /// <summary>Stops answering; the dialogs shown are let go of their owner, which Mono's finalizer trips over.</summary>
+        public void Dispose()
+        {
+            timer.Dispose();
+            foreach (Form form in seen) form.Owner = null;
+        }
+    }
+}
