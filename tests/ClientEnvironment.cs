@@ -12,11 +12,11 @@ namespace Melroro.Tests
     /// </summary>
     public static class ClientEnvironment
     {
-        public static void Start(string serverIp = "", string serverPort = "13410")
+        public static void Start(string serverIp = "", string serverPort = "13410", bool keepRunData = false)
         {
             string channelFirst = Framework.LoopbackChannel.Port;
             string data = Path.Combine(Helpers.BinDir, "Data", "RunData");
-            if (Directory.Exists(data))
+            if (Directory.Exists(data) && !keepRunData)
             {
                 Directory.Delete(data, true);
             }

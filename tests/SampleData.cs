@@ -197,7 +197,7 @@ namespace Melroro.Tests
             };
         }
 
-        /// <summary>The paper of round 01: one question of every type, the single choice with an image.</summary>
+        /// <summary>The paper of round 01: one question of every type, the single choice with an image, and three optional questions of which two are answered.</summary>
         public static PFPaper FullPaper()
         {
             return new PFPaper
@@ -209,10 +209,19 @@ namespace Melroro.Tests
                     Type("2", "X型题（多选题）", Q("2", "Q21", "属于降压药的是", null, 5)),
                     Type("3", "案例分析题", Q("3", "Q31", "患者男，60岁，头痛三天", 2, 4)),
                     Type("4", "A3型题（共用题干）", Q("4", "Q41", "患者女，45岁，胸闷", 2, 5)),
-                    Type("6", "B1型题（单选配伍）", Q("6", "Q61", "以下药物的作用", 2, 5)),
-                    Type("7", "多选配伍题", Q("7", "Q71", "以下疾病的表现", 2, 5))
+                    Type("6", "B1型题（单选配伍）", Q("6", "Q61", "以下药物的作用：A.利尿 B.扩张血管 C.减慢心率 D.抑制血管紧张素转换酶 E.阻断钙通道", 2, 5)),
+                    Type("7", "多选配伍题", Q("7", "Q71", "以下疾病的表现：A.头痛 B.胸闷 C.心悸 D.水肿 E.乏力", 2, 5)),
+                    Optional(Type("1", "选做题（三题选做两题）", Q("1", "Q81", "选做题一", null, 4), Q("1", "Q82", "选做题二", null, 4), Q("1", "Q83", "选做题三", null, 4)), 2)
                 }
             };
+        }
+
+        private static QuestionType Optional(QuestionType type, int selectCount)
+        {
+            type.QTID += "S";
+            type.IsSelectAll = "0";
+            type.SelectCount = selectCount.ToString();
+            return type;
         }
 
         /// <summary>The paper of the test round 00: two single choices.</summary>

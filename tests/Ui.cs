@@ -15,6 +15,7 @@ namespace Melroro.Tests
     {
         private readonly Queue<Action<Form>> handlers;
         private readonly List<Form> seen = new List<Form>();
+        private readonly List<Form> open = new List<Form>();
         private readonly Timer timer = new Timer { Interval = 50 };
 
         public readonly List<string> Shown = new List<string>();
@@ -53,13 +54,35 @@ namespace Melroro.Tests
             throw new MissingFieldException(field);
         }
 
+        /// <summary>Lets the screens run until the condition holds.</summary>
+        public static void WaitFor(Func<bool> condition, int seconds = 30)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end) throw new TimeoutException();
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
         private void Tick(object sender, EventArgs e)
         {
             foreach (Form form in new ArrayList(Application.OpenForms))
             {
-                if (form.Modal && form.Visible && !seen.Contains(form) && handlers.Count > 0)
+                // The program closes its progress form itself.
+                if (form.Modal && form.Visible && !open.Contains(form) && handlers.Count > 0 && !(form is Melroro.BusinessCommon.Views.Examing.ProgressForm))
                 {
-                    seen.Add(form);
+                    open.Add(form);
+                    if (!seen.Contains(form)) seen.Add(form);
+                    EventHandler closed = null;
+                    closed = (o, args) =>
+                    {
+                        if (form.Visible) return;
+                        open.Remove(form);
+                        form.VisibleChanged -= closed;
+                    };
+                    form.VisibleChanged += closed;
                     FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                     Shown.Add(text == null ? form.GetType().Name : (string)text.GetValue(form));
                     Action<Form> handler = handlers.Dequeue();

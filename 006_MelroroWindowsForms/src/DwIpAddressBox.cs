@@ -122,6 +122,13 @@ namespace Melroro.Windows.Forms
             LayoutFields();
         }
 
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            // 自动缩放在布局之后缩放各段，这里按当前大小重新排列
+            base.OnLayout(e);
+            LayoutFields();
+        }
+
         protected override void OnBackColorChanged(EventArgs e)
         {
             base.OnBackColorChanged(e);

@@ -271,6 +271,7 @@ namespace Melroro.BusinessCommon.Models.Files.Paper
                 QID = QID,
                 Score = Score,
                 SubQuestionList = subQuestion,
+                Prompt = Prompt,
                 Ref = this.Ref,
                 Theme = Theme,
             };
@@ -289,6 +290,7 @@ namespace Melroro.BusinessCommon.Models.Files.Paper
                 QID = QID,
                 Score = Score,
                 SubQuestionList = subQuestion,
+                Prompt = Prompt,
                 Ref = this.Ref,
                 Theme = Theme,
             };
@@ -309,6 +311,7 @@ namespace Melroro.BusinessCommon.Models.Files.Paper
                 Score = Score,
                 Theme = theme,
                 SubQuestionList = subQuestion,
+                Prompt = Prompt,
                 Ref = this.Ref,
             };
             return danXuanPeiWuQuestion;
@@ -328,6 +331,7 @@ namespace Melroro.BusinessCommon.Models.Files.Paper
                 Score = Score,
                 Theme = theme,
                 SubQuestionList = subQuestion,
+                Prompt = Prompt,
                 Ref = this.Ref,
             };
             return duoXuanPeiWuQuestion;

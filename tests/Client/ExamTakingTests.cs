@@ -1,0 +1,158 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Melroro.BusinessCommon.Models.Files.AnswerFile;
+using Melroro.BusinessCommon.Models.Files.Paper;
+using Melroro.BusinessCommon.Services;
+using Melroro.BusinessCommon.Views.Examing;
+using Melroro.Common.Util.Files;
+using Melroro.ExamClient.Views;
+using Xunit;
+
+namespace Melroro.Tests.Client
+{
+    /// <summary>Taking the exam in the answer panel, from the exam start to the submit, and a restart in between.</summary>
+    public class ExamTakingTests : IClassFixture<StandInServer>
+    {
+        private readonly StandInServer server;
+
+        public ExamTakingTests(StandInServer server)
+        {
+            this.server = server;
+        }
+
+        private static IAnswerService Answers => ClientEnvironment.Get<IAnswerService>("AnswerLService");
+
+        private static IMachineStateService MachineState => ClientEnvironment.Get<IMachineStateService>("MachineStateLService");
+
+        /// <summary>
+        /// Examinee 2026010101 started with the server's exam password (or, restarted, the client
+        /// as it comes back), and the answer panel loaded as the exam screen shows it; its dialogs
+        /// are answered OK and kept in the returned Ui.
+        /// </summary>
+        private Melroro.ExamClient.Views.UCAnswerPanel StartedPanel(out Ui ui, bool restart = false)
+        {
+            if (!(SynchronizationContext.Current is WindowsFormsSynchronizationContext))
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            }
+            ClientEnvironment.Start("127.0.0.1", server.Port, restart);
+            if (!restart)
+            {
+                string uploaded = Path.Combine(server.DataDir, "Data", "RunData", "01");
+                if (Directory.Exists(uploaded)) Directory.Delete(uploaded, true);
+                ClientEnvironment.ImportPacksAndSeat();
+                MachineState.UpdateMachine("01", SampleData.ExamineeId("01", 1), "127.0.0.1", null);
+                MachineState.RightExaminee();
+                var waiting = ClientEnvironment.Get<UCWaiting>("UCWaiting");
+                waiting.Init();
+                Ui.Click(waiting, "btnSubmit_Click");
+            }
+            else
+            {
+                MachineState.Load();
+            }
+            var panel = ClientEnvironment.Get<Melroro.ExamClient.Views.UCAnswerPanel>("UCAnswerPanel");
+            new Form { Size = new System.Drawing.Size(1024, 768), Controls = { panel } }.Show();
+            ui = new Ui(Ui.Answer(DialogResult.OK), Ui.Answer(DialogResult.OK), Ui.Answer(DialogResult.OK), Ui.Answer(DialogResult.OK), Ui.Answer(DialogResult.OK));
+            panel.Init();
+            Ui.WaitFor(() => Ui.Get<UCBaseQuestion>(panel, "ucBaseQuestion") != null || MachineState.GetMachine().State == "2");
+            return panel;
+        }
+
+        private static void Close(Control panel, Ui ui)
+        {
+            ui.Dispose();
+            Ui.Get<UCTimeProcess>(panel, "ucTimeProcess1").Stop();
+            Form host = panel.FindForm();
+            host.Controls.Clear();
+            host.Dispose();
+        }
+
+        [Fact]
+        public void PaperLoadsDecryptedWithEveryQuestionTypeAndTheOptionalOne()
+        {
+            var panel = StartedPanel(out Ui ui);
+            try
+            {
+                PFPaper paper = ClientEnvironment.Get<IPaperService>("PaperLService").GetCurrentPaper();
+
+                Assert.Equal(new[] { typeof(DanXuanQuestion), typeof(DuoXuanQuestion), typeof(AnLiQuestion), typeof(GongYongTiGanQuestion), typeof(DanXuanPeiWuQuestion), typeof(DuoXuanPeiWuQuestion), typeof(DanXuanQuestion) },
+                    paper.QuestionTypeList.ConvertAll(type => type.AnswerQuestionList[0].GetType()));
+                Assert.Equal("请根据题干回答下列问题", new System.Windows.Forms.RichTextBox { Rtf = ((AnLiQuestion)paper.QuestionTypeList[2].AnswerQuestionList[0]).Prompt }.Text);
+                Assert.Equal("0", paper.QuestionTypeList[6].IsSelectAll);
+                Assert.IsType<UCDanXuan>(Ui.Get<UCBaseQuestion>(panel, "ucBaseQuestion"));
+            }
+            finally
+            {
+                Close(panel, ui);
+            }
+        }
+
+        [Fact]
+        public void AnswerIsSavedAndUploadedWithItsCountsWhenTheExamineeMovesOn()
+        {
+            var panel = StartedPanel(out Ui ui);
+            try
+            {
+                panel.SetKeys(Keys.A);
+                panel.SetKeys(Keys.Right);
+                Assert.Equal(0, Answers.GetAnswerCount());
+                ui.Dispose();
+                ui = new Ui(Ui.Answer(DialogResult.OK));
+                panel.SetKeys(Keys.D1);
+                panel.SetKeys(Keys.Right);
+
+                Assert.Equal(1, Answers.GetAnswerCount());
+                string local = Directory.GetFiles(Path.Combine(Helpers.BinDir, "Data", "RunData", "01", "Answer"), SampleData.ExamineeId("01", 1) + "*.xml")[0];
+                Assert.Equal(1, FileManager.Read<AnswerFile>(local).GetAnswerCount());
+                string uploaded = Path.Combine(server.DataDir, "Data", "RunData", "01", "Answer", Path.GetFileName(local));
+                Assert.Equal(1, FileManager.Read<AnswerFile>(uploaded).GetAnswerCount());
+            }
+            finally
+            {
+                Close(panel, ui);
+            }
+        }
+
+        [Fact]
+        public void RestartedClientResumesFromTheAnswerFileWithMoreTimeUsed()
+        {
+            var panel = StartedPanel(out Ui ui);
+            Answers.UpdateUsedTime(TimeSpan.FromMinutes(20));
+            Answers.UpdateUsedTimeWithNoUpload(TimeSpan.FromMinutes(10));
+            Close(panel, ui);
+
+            panel = StartedPanel(out ui, restart: true);
+            try
+            {
+                Assert.Equal("1", MachineState.GetMachine().State);
+                Assert.Equal(TimeSpan.FromMinutes(20), TimeSpan.Parse(Answers.GetTimeUsed()));
+            }
+            finally
+            {
+                Close(panel, ui);
+            }
+        }
+
+        [Fact]
+        public void TimeRunningOutWarnsOnceAndSubmits()
+        {
+            var panel = StartedPanel(out Ui ui);
+            Answers.UpdateUsedTime(TimeSpan.FromMinutes(60) - TimeSpan.FromSeconds(3));
+            Close(panel, ui);
+
+            panel = StartedPanel(out ui, restart: true);
+            try
+            {
+                Ui.WaitFor(() => MachineState.GetMachine().State == "2");
+                Assert.Single(ui.Shown, "剩余时间不足5分钟！");
+            }
+            finally
+            {
+                Close(panel, ui);
+            }
+        }
+    }
+}
