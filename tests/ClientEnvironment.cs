@@ -1,4 +1,6 @@
 using System.IO;
+using System.Threading;
+using System.Windows.Forms;
 using Melroro.BusinessCommon.Global;
 using Melroro.BusinessCommon.Services;
 using Melroro.Framework.Core;
@@ -7,7 +9,7 @@ namespace Melroro.Tests
 {
     /// <summary>
     /// The client as its start joins it, in the tests' folder (a copy of the install folder):
-    /// no run data, the given exam server in Config/Server.xml, the data files loaded and the
+    /// the screens' synchronization context, no run data, the given exam server in Config/Server.xml, the data files loaded and the
     /// client's object definitions read.
     /// </summary>
     public static class ClientEnvironment
@@ -15,6 +17,10 @@ namespace Melroro.Tests
         public static void Start(string serverIp = "", string serverPort = "13410", bool keepRunData = false)
         {
             string channelFirst = Framework.LoopbackChannel.Port;
+            if (!(SynchronizationContext.Current is WindowsFormsSynchronizationContext))
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            }
             string data = Path.Combine(Helpers.BinDir, "Data", "RunData");
             if (Directory.Exists(data) && !keepRunData)
             {
@@ -53,6 +59,46 @@ namespace Melroro.Tests
             Get<IMachineStateService>("MachineStateLService").UpdateMachine(null, null, "127.0.0.1", machineId);
             var config = Get<Melroro.ExamClient.Services.IExamConfigService>("ExamConfigLService");
             if (roomId == null) config.DeleteRoomId(); else config.UpdateRoomId(roomId);
+        }
+
+        /// <summary>
+        /// Examinee 2026010101 started with the server's exam password (or, restarted, the client
+        /// as it comes back), and the answer panel loaded as the exam screen shows it; its dialogs
+        /// are answered OK and kept in the returned Ui.
+        /// </summary>
+        public static Melroro.ExamClient.Views.UCAnswerPanel StartedExam(StandInServer server, out Ui ui, bool restart = false)
+        {
+            Start("127.0.0.1", server.Port, restart);
+            if (!restart)
+            {
+                string uploaded = Path.Combine(server.DataDir, "Data", "RunData", "01");
+                if (Directory.Exists(uploaded)) Directory.Delete(uploaded, true);
+                ImportPacksAndSeat();
+                Get<IMachineStateService>("MachineStateLService").UpdateMachine("01", SampleData.ExamineeId("01", 1), "127.0.0.1", null);
+                Get<IMachineStateService>("MachineStateLService").RightExaminee();
+                var waiting = Get<Melroro.ExamClient.Views.UCWaiting>("UCWaiting");
+                waiting.Init();
+                Ui.Click(waiting, "btnSubmit_Click");
+            }
+            else
+            {
+                Get<IMachineStateService>("MachineStateLService").Load();
+            }
+            var panel = Get<Melroro.ExamClient.Views.UCAnswerPanel>("UCAnswerPanel");
+            new Form { Size = new System.Drawing.Size(1024, 768), Controls = { panel } }.Show();
+            ui = new Ui(Ui.Answer(DialogResult.OK), Ui.Answer(DialogResult.OK), Ui.Answer(DialogResult.OK), Ui.Answer(DialogResult.OK), Ui.Answer(DialogResult.OK));
+            panel.Init();
+            Ui.WaitFor(() => Ui.Get<Melroro.BusinessCommon.Views.Examing.UCBaseQuestion>(panel, "ucBaseQuestion") != null || Get<IMachineStateService>("MachineStateLService").GetMachine().State == "2");
+            return panel;
+        }
+
+        public static void CloseExam(Control panel, Ui ui)
+        {
+            ui.Dispose();
+            Ui.Get<Melroro.BusinessCommon.Views.Examing.UCTimeProcess>(panel, "ucTimeProcess1").Stop();
+            Form host = panel.FindForm();
+            host.Controls.Clear();
+            host.Dispose();
         }
     }
 }

@@ -26,49 +26,9 @@ namespace Melroro.Tests.Client
 
         private static IMachineStateService MachineState => ClientEnvironment.Get<IMachineStateService>("MachineStateLService");
 
-        /// <summary>
-        /// Examinee 2026010101 started with the server's exam password (or, restarted, the client
-        /// as it comes back), and the answer panel loaded as the exam screen shows it; its dialogs
-        /// are answered OK and kept in the returned Ui.
-        /// </summary>
-        private Melroro.ExamClient.Views.UCAnswerPanel StartedPanel(out Ui ui, bool restart = false)
-        {
-            if (!(SynchronizationContext.Current is WindowsFormsSynchronizationContext))
-            {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            }
-            ClientEnvironment.Start("127.0.0.1", server.Port, restart);
-            if (!restart)
-            {
-                string uploaded = Path.Combine(server.DataDir, "Data", "RunData", "01");
-                if (Directory.Exists(uploaded)) Directory.Delete(uploaded, true);
-                ClientEnvironment.ImportPacksAndSeat();
-                MachineState.UpdateMachine("01", SampleData.ExamineeId("01", 1), "127.0.0.1", null);
-                MachineState.RightExaminee();
-                var waiting = ClientEnvironment.Get<UCWaiting>("UCWaiting");
-                waiting.Init();
-                Ui.Click(waiting, "btnSubmit_Click");
-            }
-            else
-            {
-                MachineState.Load();
-            }
-            var panel = ClientEnvironment.Get<Melroro.ExamClient.Views.UCAnswerPanel>("UCAnswerPanel");
-            new Form { Size = new System.Drawing.Size(1024, 768), Controls = { panel } }.Show();
-            ui = new Ui(Ui.Answer(DialogResult.OK), Ui.Answer(DialogResult.OK), Ui.Answer(DialogResult.OK), Ui.Answer(DialogResult.OK), Ui.Answer(DialogResult.OK));
-            panel.Init();
-            Ui.WaitFor(() => Ui.Get<UCBaseQuestion>(panel, "ucBaseQuestion") != null || MachineState.GetMachine().State == "2");
-            return panel;
-        }
+        private Melroro.ExamClient.Views.UCAnswerPanel StartedPanel(out Ui ui, bool restart = false) => ClientEnvironment.StartedExam(server, out ui, restart);
 
-        private static void Close(Control panel, Ui ui)
-        {
-            ui.Dispose();
-            Ui.Get<UCTimeProcess>(panel, "ucTimeProcess1").Stop();
-            Form host = panel.FindForm();
-            host.Controls.Clear();
-            host.Dispose();
-        }
+        private static void Close(Control panel, Ui ui) => ClientEnvironment.CloseExam(panel, ui);
 
         [Fact]
         public void PaperLoadsDecryptedWithEveryQuestionTypeAndTheOptionalOne()

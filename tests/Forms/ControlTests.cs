@@ -80,6 +80,27 @@ namespace Melroro.Tests.Forms
         }
 
         [Fact]
+        public void PopupShowsItsContentUnderTheAnchorAndFollowsItsSize()
+        {
+            using (var form = new Form { Location = new Point(0, 0), StartPosition = FormStartPosition.Manual })
+            {
+                var anchor = new Button { Location = new Point(10, 10), Size = new Size(50, 20) };
+                form.Controls.Add(anchor);
+                form.Show();
+                var content = new Panel { Size = new Size(120, 80) };
+                var popup = new Melroro.Windows.Forms.Popup.PopupControl(content);
+
+                popup.Show(anchor);
+                content.Size = new Size(150, 90);
+
+                Assert.True(popup.Visible);
+                Assert.Equal(anchor.PointToScreen(new Point(0, anchor.Height)), popup.Location);
+                Assert.Equal(content.Size, popup.Size);
+                popup.Close();
+            }
+        }
+
+        [Fact]
         public void RichTextBoxGrowsWithItsContent()
         {
             using (var box = new DwRichTextBox { Width = 200, AutoHeight = true, MinHeight = 10 })

@@ -358,22 +358,23 @@ namespace Melroro.Common.Util
                 return "无法连接";
             }
             System.Diagnostics.Process pingProcess = new System.Diagnostics.Process();
-            pingProcess.StartInfo.FileName = "cmd.exe";
+            bool unix = Environment.OSVersion.Platform == PlatformID.Unix;//Mono下用本机的sh和ping
+            pingProcess.StartInfo.FileName = unix ? "/bin/sh" : "cmd.exe";
             pingProcess.StartInfo.UseShellExecute = false;
             pingProcess.StartInfo.RedirectStandardInput = true;
             pingProcess.StartInfo.RedirectStandardOutput = true;
             pingProcess.StartInfo.RedirectStandardError = true;
             pingProcess.StartInfo.CreateNoWindow = true;
             pingProcess.Start();
-            pingProcess.StandardInput.WriteLine("ping -n 1 " + strIp);
+            pingProcess.StandardInput.WriteLine((unix ? "LANG=C ping -c 1 -W 2 " : "ping -n 1 ") + strIp);
             pingProcess.StandardInput.WriteLine("exit");
             string strRst;
             string result = pingProcess.StandardOutput.ReadToEnd();
-            if (result.IndexOf("(0% loss)") != -1 || result.IndexOf("(0% 丢失)") != -1)
+            if (result.IndexOf("(0% loss)") != -1 || result.IndexOf("(0% 丢失)") != -1 || result.IndexOf(" 0% packet loss") != -1)
             {
                 strRst = "连通";
             }
-            else if (result.IndexOf("(100% loss)") != -1 || result.IndexOf("(100% 丢失)") != -1)
+            else if (result.IndexOf("(100% loss)") != -1 || result.IndexOf("(100% 丢失)") != -1 || result.IndexOf("100% packet loss") != -1)
             {
                 strRst = "超时";
             }

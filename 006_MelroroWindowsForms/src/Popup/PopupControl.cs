@@ -20,6 +20,7 @@ namespace Melroro.Windows.Forms.Popup
             host = new ToolStripControlHost(content) { AutoSize = false, Padding = Padding.Empty, Margin = Padding.Empty };
             Items.Add(host);
             Size = host.Size = content.Size;
+            content.SizeChanged += (sender, e) => Size = host.Size = content.Size;
         }
 
         /// <summary>
@@ -44,7 +45,7 @@ namespace Melroro.Windows.Forms.Popup
         public void Show(Control control, Point offset)
         {
             Size = host.Size = content.Size;
-            Show(control, new Point(offset.X, control.Height + offset.Y));
+            base.Show(control, new Point(offset.X, control.Height + offset.Y));
             content.Focus();
         }
     }
