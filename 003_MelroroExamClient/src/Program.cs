@@ -76,7 +76,10 @@ namespace Melroro.ExamClient
                 CommonFile.LoadFile();
 
                 ExamForm frmExam = ApplicationContextManager.Get<ExamForm>("ExamForm");
-                Application.Run(frmExam);
+                //Mono下在模态窗体中退出程序时，退出消息发给已关闭的主窗体，主消息循环不会结束：这时再退出一次
+                ApplicationContext context = new ApplicationContext(frmExam);
+                Application.Idle += (sender, e) => { if (frmExam.IsDisposed && context.MainForm != null) { context.MainForm = null; Application.ExitThread(); } };
+                Application.Run(context);
             }
             catch (Exception ex)
             {

@@ -17,7 +17,7 @@ namespace Melroro.Windows.Forms.Popup
             AutoSize = false;
             Padding = Padding.Empty;
             Margin = Padding.Empty;
-            host = new ToolStripControlHost(content) { AutoSize = false, Padding = Padding.Empty, Margin = Padding.Empty };
+            host = new ToolStripControlHost(content) { AutoSize = false, Padding = Padding.Empty, Margin = Padding.Empty, ControlAlign = ContentAlignment.TopLeft };
             Items.Add(host);
             Size = host.Size = content.Size;
             content.SizeChanged += (sender, e) => Size = host.Size = content.Size;
