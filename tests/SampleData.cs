@@ -34,6 +34,7 @@ namespace Melroro.Tests
         public const string XmlFileKey = "<XML_FILE_KEY_PLACEHOLDER>";
         public const string PackPwd = "pack-440100";
         public static readonly string[] Rooms = { "01", "02" };
+        public const string PracticeRoom = "110101001";
         public const int Seats = 3;
 
         /// <summary>Examinee of a room and seat in round 01 (room 01 seat 1 is 2026010101).</summary>
@@ -82,6 +83,11 @@ namespace Melroro.Tests
                     }
                 });
             }
+            // The practice edition's room, round 00 and examinee (UCPracticeLogin names them).
+            roomInfo.Room.Add(new Room { RoomID = PracticeRoom, RoomName = "练习试室", OrgID = OrgId });
+            arrange.Room.Add(new EARoom { RoomID = PracticeRoom, Round = new List<EARound> { new EARound { RoundID = "00", Exam = new List<Exam> { new Exam { ExamineeID = "1001", MachineID = "1", SubjectID = "S00" } } } } });
+            rrs.Room.Add(new RRSRoom { RoomID = PracticeRoom, Round = new List<RRSRound> { new RRSRound { RoundID = "00", Subject = new List<RRSSubject> { new RRSSubject { SubjectID = "S00" } } } } });
+            examinees.Examinee.Add(new Examinee { ExamineeID = "1001", ExamineeName = "练习考生", Sex = "男", CardType = "身份证", CardID = "440100200001011001", Corp = "示例医院" });
             Write(dir, "RoomInfo.xml", roomInfo);
             Write(dir, "RoundInfo.xml", new RoundInfo
             {
@@ -148,6 +154,7 @@ namespace Melroro.Tests
                 pwd.Pwds.Add(RoundPwd(room, "01", ExamPwd, MonitorPwd));
                 pwd.Pwds.Add(RoundPwd(room, "00", TestRoundPwd, TestRoundPwd));
             }
+            pwd.Pwds.Add(RoundPwd(PracticeRoom, "00", TestRoundPwd, TestRoundPwd));
             Write(dir + "_plain", "EncryptRoundPwd.xml", pwd);
             EncryptionUtil.EncryptFile(dir + "_plain\\EncryptRoundPwd.xml", dir + "\\EncryptRoundInfo\\" + OrgId + "_EncryptRoundPwd.xml", XmlFileKey);
             PackUtil.Pack(dir, zip);
@@ -180,6 +187,20 @@ namespace Melroro.Tests
                 state.Round.Add(new Melroro.BusinessCommon.Models.Files.RoundState.RSRound { RoomID = room, RoundID = "01", State = "0" });
             }
             Write(dir + "\\Data\\RunData", "RoundState.xml", state);
+        }
+
+        /// <summary>
+        /// Writes the practice edition's data into dir: both packs as the client holds them once
+        /// imported (unpacked, the papers taken out of papers.zip).
+        /// </summary>
+        public static void MakePracticeData(string dir)
+        {
+            string original = dir + "\\Data\\OriginalData";
+            MakeExamineePack(original + "\\Examinee", dir + "_examinee.zip");
+            MakePaperPack(original + "\\Paper", dir + "_paper.zip");
+            Directory.Move(Full(original + "\\Paper_papers\\Papers"), Full(original + "\\Paper\\Papers"));
+            foreach (string scratch in new[] { "\\Paper_papers", "\\Paper_papers_plain", "\\Paper_plain" }) Directory.Delete(Full(original + scratch), true);
+            File.Delete(Full(original + "\\Paper_papers.zip"));
         }
 
         private static ERPRoundPwd RoundPwd(string room, string round, string examPwd, string monitorPwd)

@@ -88,7 +88,9 @@ namespace Melroro.ExamServer
                     }
                     try
                     {
-                        return method.Invoke(client, values) ?? "done";
+                        object result = method.Invoke(client, values);
+                        System.Collections.ICollection list = result as System.Collections.ICollection;
+                        return list != null ? list.Count + " item(s)" : result ?? "done";
                     }
                     catch (TargetInvocationException ex)
                     {

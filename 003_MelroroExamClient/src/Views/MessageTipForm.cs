@@ -20,6 +20,7 @@ namespace Melroro.ExamClient.Views
             lblTitle = new DwLabel { Location = new Point(15, 12), Size = new Size(330, 28), Font = new Font("黑体", 14F, FontStyle.Bold) };
             lblMessage = new DwLabel { Location = new Point(15, 45), Size = new Size(330, 75), Font = new Font("宋体", 11F) };
             DwButton btnOk = new DwButton { Text = "确  定", Location = new Point(140, 128), Size = new Size(80, 30), DialogResult = DialogResult.OK };
+            btnOk.Click += (sender, e) => Close();
             Controls.Add(lblTitle);
             Controls.Add(lblMessage);
             Controls.Add(btnOk);

@@ -290,7 +290,7 @@ namespace Melroro.ExamClient.Services.Imp
         private void ApplicationExistHandler(object sender, EventArgs e)
         {
             Process process = new Process();
-            process.StartInfo.FileName = PathUtil.GetExecuteDirctory() + "\\Melroro.Uninst.exe";
+            process.StartInfo.FileName = PathUtil.GetFullPath(PathUtil.GetExecuteDirctory() + "\\Melroro.Uninst.exe");//Mono下路径中的反斜杠使子进程找不到其配置文件
             process.StartInfo.WorkingDirectory = PathUtil.GetExecuteDirctory();
             process.StartInfo.Arguments = "ThisShouldOnlyRunOnceExamClient";
             process.Start();
