@@ -276,14 +276,14 @@ namespace Melroro.Tests
 
         private static OriginQuestion Q(string type, string qid, string theme, int? subQuestions, int answers, params Ref[] refs)
         {
-            var q = new OriginQuestion { Type = type, QID = qid, ID = qid, Score = "1", Theme = Rtf(theme), Ref = new List<Ref>(refs), Answer = Answers(qid, answers) };
+            var q = new OriginQuestion { Type = type, QID = qid, ID = qid, Score = "1", Theme = Rtf(theme), Ref = new List<Ref>(refs), Answer = Answers(answers) };
             if (subQuestions.HasValue)
             {
                 q.Prompt = Rtf("请根据题干回答下列问题");
                 q.SubQuestion = new List<SubQuestion>();
                 for (int i = 1; i <= subQuestions.Value; i++)
                 {
-                    q.SubQuestion.Add(new SubQuestion { QID = qid + "_" + i, ID = qid + "_" + i, Score = "1", Question = Rtf("第" + i + "问"), Count = answers.ToString(), Answer = Answers(qid + "_" + i, answers) });
+                    q.SubQuestion.Add(new SubQuestion { QID = qid + "_" + i, ID = qid + "_" + i, Score = "1", Question = Rtf("第" + i + "问"), Count = answers.ToString(), Answer = Answers(answers) });
                 }
                 q.SubQCount = subQuestions.Value.ToString();
             }
@@ -291,12 +291,13 @@ namespace Melroro.Tests
             return q;
         }
 
-        private static List<Answer> Answers(string qid, int count)
+        /// <summary>The options, their ids their numbers in the question (1, 2, ...), as the answer file names them.</summary>
+        private static List<Answer> Answers(int count)
         {
             var list = new List<Answer>();
             for (int i = 0; i < count; i++)
             {
-                list.Add(new Answer { AID = qid + "_" + (char)('A' + i), ID = qid + "_" + (char)('A' + i), Value = Rtf("备选答案" + (char)('A' + i)) });
+                list.Add(new Answer { AID = (i + 1).ToString(), ID = (i + 1).ToString(), Value = Rtf("备选答案" + (char)('A' + i)) });
             }
             return list;
         }

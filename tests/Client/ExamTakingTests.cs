@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Melroro.BusinessCommon.Models.Files.AnswerFile;
@@ -77,9 +79,14 @@ namespace Melroro.Tests.Client
         }
 
         [Fact]
-        public void RestartedClientResumesFromTheAnswerFileWithMoreTimeUsed()
+        public void RestartedClientResumesFromTheAnswerFileWithTheAnswersAndMoreTimeUsed()
         {
             var panel = StartedPanel(out Ui ui);
+            panel.SetKeys(Keys.A);
+            ui.Dispose();
+            ui = new Ui(Ui.Answer(DialogResult.OK));
+            panel.SetKeys(Keys.D1);
+            panel.SetKeys(Keys.Right);
             Answers.UpdateUsedTime(TimeSpan.FromMinutes(20));
             Answers.UpdateUsedTimeWithNoUpload(TimeSpan.FromMinutes(10));
             Close(panel, ui);
@@ -89,11 +96,45 @@ namespace Melroro.Tests.Client
             {
                 Assert.Equal("1", MachineState.GetMachine().State);
                 Assert.Equal(TimeSpan.FromMinutes(20), TimeSpan.Parse(Answers.GetTimeUsed()));
+                panel.SetKeys(Keys.Left);
+                var options = Ui.Get<UCBaseQuestion>(panel, "ucBaseQuestion").Controls.OfType<UCSingleOption>().ToList();
+                Assert.Equal(new[] { true, false, false, false, false }, options.ConvertAll(option => option.Check));
+                panel.SetKeys(Keys.D1);
+                panel.SetKeys(Keys.Right);
+                string local = Directory.GetFiles(Path.Combine(Helpers.BinDir, "Data", "RunData", "01", "Answer"), SampleData.ExamineeId("01", 1) + "*.xml")[0];
+                Assert.Equal("1", FileManager.Read<AnswerFile>(local).GetAFQuestionById("QT1", "Q11", null).S);
             }
             finally
             {
                 Close(panel, ui);
             }
+        }
+
+        [Fact]
+        public void ChoosingTwoOfTheThreeOptionalQuestionsLeavesTheThirdOutOfTheTotal()
+        {
+            var panel = StartedPanel(out Ui ui);
+            try
+            {
+                Assert.Equal(14, Answers.GetTotalCount());
+                ui.Dispose();
+                ui = new Ui(Ui.Answer(DialogResult.OK), Ui.Answer(DialogResult.OK), ChooseFirstTwo, Ui.Answer(DialogResult.OK));
+                panel.SetKeys(Keys.D1);
+                var questionList = Ui.Get<UCChoosePanel>(panel, "ucChoosePanel1");
+                questionList.GetType().GetMethod("OnItemClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(questionList, new object[] { 8, 0 });
+
+                Assert.Equal(13, Answers.GetTotalCount());
+            }
+            finally
+            {
+                Close(panel, ui);
+            }
+        }
+
+        private static void ChooseFirstTwo(Form questionChoose)
+        {
+            foreach (var box in Ui.Get<Control>(questionChoose, "pnlContent").Controls.OfType<Melroro.Windows.Forms.DwCheckBox>().Take(2)) box.Checked = true;
+            Ui.Click(questionChoose, "btnOK_Click");
         }
 
         [Fact]

@@ -433,6 +433,7 @@ namespace Melroro.BusinessCommon.Views.Examing
             }
             currentQuestionType.RemoveQuestions(questionList);
             this.AnswerLService.UpdateQuestionType(currentQuestionType);
+            this.AnswerLService.UpdateTotalCount();
             DialogResult = DialogResult.OK;
         }
 
