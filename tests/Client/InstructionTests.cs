@@ -180,6 +180,18 @@ namespace Melroro.Tests.Client
             Assert.Equal("2", State);
             Assert.Equal("00", MachineState.GetMachine().RoundID);
             Assert.False(Directory.Exists(Path.Combine(Helpers.BinDir, "Data", "RunData", "00", "Answer")));
+
+            using (new Ui(Ui.Answer(DialogResult.OK)))
+            {
+                Ui.Click(ClientEnvironment.Get<Melroro.ExamClient.Views.GreenPathForm>("GreenPathForm"), "btnRelogin_Click");
+            }
+            login.Init();
+            using (var ui = new Ui(Ui.Answer(DialogResult.OK)))
+            {
+                Ui.Click(login, "btnOk_Click");
+                Assert.Equal(new[] { "MessageForm" }, ui.Shown);
+            }
+            Assert.Equal("0", State);
         }
     }
 }

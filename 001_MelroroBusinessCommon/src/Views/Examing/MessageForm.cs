@@ -8,14 +8,13 @@ namespace Melroro.BusinessCommon.Views.Examing
 {
     /// <summary>
     /// 答题时的消息窗口：标题、说明文字（文本或RTF），确定按钮（MessageButtonStyle.Cancel时另有取消按钮）。
-    /// CloseDialog关闭窗口后不再显示，直到StartShowDialog（交卷时关闭，开始答题时再允许显示）
+    /// CloseDialog关闭正打开的消息（交卷时），以后的消息照常显示
     /// </summary>
     public class MessageForm : DwPopupForm
     {
         private readonly DwRichTextBox rtbDescription;
         private readonly DwButton btnOk;
         private readonly DwButton btnCancel;
-        private bool closed;
 
         public MessageForm()
         {
@@ -98,19 +97,17 @@ namespace Melroro.BusinessCommon.Views.Examing
         }
 
         /// <summary>
-        /// 开始答题：允许再显示消息
+        /// 开始答题：消息照常显示（CloseDialog只关闭当时打开的消息）
         /// </summary>
         public void StartShowDialog()
         {
-            closed = false;
         }
 
         /// <summary>
-        /// 关闭消息窗口，在StartShowDialog之前不再显示
+        /// 关闭正打开的消息窗口
         /// </summary>
         public void CloseDialog()
         {
-            closed = true;
             if (Visible)
             {
                 sc.Send(s => Close(), null);
@@ -132,10 +129,6 @@ namespace Melroro.BusinessCommon.Views.Examing
 
         public DialogResult ShowDialog(MessageButtonStyle buttonStyle, DefaultMessageButton defaultButton)
         {
-            if (closed)
-            {
-                return DialogResult.Cancel;
-            }
             btnCancel.Visible = (buttonStyle & MessageButtonStyle.Cancel) == MessageButtonStyle.Cancel;
             ActiveControl = defaultButton == DefaultMessageButton.Cancel && btnCancel.Visible ? btnCancel : btnOk;
             return base.ShowDialog();
