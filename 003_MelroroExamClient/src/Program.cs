@@ -76,9 +76,9 @@ namespace Melroro.ExamClient
                 CommonFile.LoadFile();
 
                 ExamForm frmExam = ApplicationContextManager.Get<ExamForm>("ExamForm");
-                //Mono下在模态窗体中退出程序时，退出消息发给已关闭的主窗体，主消息循环不会结束：这时再退出一次
+                //Mono下在模态窗体中退出程序时，退出消息发给已关闭的窗体，主消息循环和嵌套的模态循环不会结束：主窗体关闭后再退出一次，仍未结束则结束进程
                 ApplicationContext context = new ApplicationContext(frmExam);
-                Application.Idle += (sender, e) => { if (frmExam.IsDisposed && context.MainForm != null) { context.MainForm = null; Application.ExitThread(); } };
+                Application.Idle += (sender, e) => { if (frmExam.IsDisposed) { if (context.MainForm == null) System.Diagnostics.Process.GetCurrentProcess().Kill(); context.MainForm = null; Application.ExitThread(); } };
                 Application.Run(context);
             }
             catch (Exception ex)

@@ -101,6 +101,9 @@ namespace Melroro.Uninst
         {
             string mutextName = "";
 
+            //先行加载本机库：Mono下它不像在Windows下那样使用中删不掉，卸载本目录时会被删除
+            System.Runtime.InteropServices.Marshal.PrelinkAll(typeof(SystemFolder));
+
             if (args != null && args.Length > 0)
             {
                 mutextName = args[0];
@@ -150,7 +153,7 @@ namespace Melroro.Uninst
                     return;
                 }
                 // 2.4. 清除上级目录文件
-                UninstallProgramFiles(Path.GetDirectoryName(executeDirctory.Trim('\\', '/')));
+                UninstallProgramFiles(Path.GetDirectoryName(executeDirctory.TrimEnd('\\', '/')));
             }
 
             // 2.5 无条件清除本目录中的文件
@@ -308,6 +311,11 @@ namespace Melroro.Uninst
                 // 2. 关闭考试机进程
                 {
                     System.Diagnostics.Process[] process = System.Diagnostics.Process.GetProcessesByName("Melroro.ExamConsole");
+                    //Mono下控制台的进程名为mono，以其命令行判断
+                    if (process.Length == 0)
+                    {
+                        process = Array.FindAll(System.Diagnostics.Process.GetProcesses(), p => p.ProcessName.StartsWith("mono") && File.Exists("/proc/" + p.Id + "/cmdline") && File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("Melroro.ExamConsole.exe"));
+                    }
 
                     if (process == null)
                     {

@@ -147,14 +147,15 @@ namespace Melroro.ExamClient.Services.Imp
             OnTestRoundIn();
         }
 
+        //重启、关闭和卸载都在界面线程上退出：Mono下在Remoting线程上退出时，打开的对话框和主消息循环都不会结束
         public void RestartExamMachine()
         {
-            ApplicationUtil.RestartApplication();
+            ApplicationUtil.MainSynchronContext.Post(s => ApplicationUtil.RestartApplication(), null);
         }
 
         public void CloseExamMachine()
         {
-            Application.Exit();
+            ApplicationUtil.MainSynchronContext.Post(s => Application.Exit(), null);
         }
 
         private bool IsRoundMatch(string roundId)
@@ -238,7 +239,7 @@ namespace Melroro.ExamClient.Services.Imp
                 throw new BusinessException("卸载系统密码校验失败，请检查考试机数据版本是否与服务器端一致！");
             }
             Application.ApplicationExit += this.ApplicationExistHandler;
-            Application.Exit();
+            ApplicationUtil.MainSynchronContext.Post(s => Application.Exit(), null);
         }
 
         private bool IsDelPwdRight(string pwd, string orgId)
