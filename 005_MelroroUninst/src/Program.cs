@@ -314,7 +314,13 @@ namespace Melroro.Uninst
                     //Mono下控制台的进程名为mono，以其命令行判断
                     if (process.Length == 0)
                     {
-                        process = Array.FindAll(System.Diagnostics.Process.GetProcesses(), p => p.ProcessName.StartsWith("mono") && File.Exists("/proc/" + p.Id + "/cmdline") && File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("Melroro.ExamConsole.exe"));
+                        try
+                        {
+                            process = Array.FindAll(System.Diagnostics.Process.GetProcesses(), p => p.ProcessName.StartsWith("mono") && File.Exists("/proc/" + p.Id + "/cmdline") && File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("Melroro.ExamConsole.exe"));
+                        }
+                        catch
+                        {
+                        }
                     }
 
                     if (process == null)
