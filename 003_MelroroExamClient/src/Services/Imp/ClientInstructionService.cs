@@ -147,7 +147,7 @@ namespace Melroro.ExamClient.Services.Imp
             OnTestRoundIn();
         }
 
-        //重启、关闭和卸载都在界面线程上退出：Mono下在Remoting线程上退出时，打开的对话框和主消息循环都不会结束
+        //各指令都在界面线程上重启或退出程序：Mono下在Remoting线程上退出时，打开的对话框和主消息循环都不会结束
         public void RestartExamMachine()
         {
             ApplicationUtil.MainSynchronContext.Post(s => ApplicationUtil.RestartApplication(), null);
@@ -209,7 +209,7 @@ namespace Melroro.ExamClient.Services.Imp
                 return;
             }
             MachineStateLService.UpdateMachineId(machineId);
-            ApplicationUtil.RestartApplication();
+            ApplicationUtil.MainSynchronContext.Post(s => ApplicationUtil.RestartApplication(), null);
         }
 
         public void ReLogin(string roundId)
@@ -346,7 +346,7 @@ namespace Melroro.ExamClient.Services.Imp
             ExamConfigLService.DeleteRoomId();
 
             //关闭程序
-            Application.Exit();
+            ApplicationUtil.MainSynchronContext.Post(s => Application.Exit(), null);
         }
 
         public void DeleteTestRound()
