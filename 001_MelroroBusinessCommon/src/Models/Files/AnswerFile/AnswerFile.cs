@@ -280,6 +280,14 @@ namespace Melroro.BusinessCommon.Models.Files.AnswerFile
             AnswerFile result = new AnswerFile();
 
             result.ExamineeID = this.ExamineeID;
+            result.ExamineeName = this.ExamineeName;
+            result.RoomId = this.RoomId;
+            result.AreaId = this.AreaId;
+            result.PointId = this.PointId;
+            result.ExamType = this.ExamType;
+            result.AdjustTime = this.AdjustTime;
+            result.BaseTotalCount = this.BaseTotalCount;
+            result.BaseAnswerCount = this.BaseAnswerCount;
             result.RoundID = this.RoundID;
             result.SubjectID = this.SubjectID;
             result.PaperID = this.PaperID;
