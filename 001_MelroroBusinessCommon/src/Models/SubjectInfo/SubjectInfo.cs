@@ -185,7 +185,7 @@ namespace Melroro.BusinessCommon.Models.SubjectInfo
         /// <returns></returns>
         public List<Subject> GetSpecialtyListByLevelId(string levelId)
         {
-            List<Subject> specialtyList = GetSpecialtyList();
+            List<Subject> specialtyList = subject;
             List<Subject> specialtyListByLevelId = new List<Subject>();
             if (specialtyList == null)
             {
@@ -193,7 +193,7 @@ namespace Melroro.BusinessCommon.Models.SubjectInfo
             }
             foreach (Subject sb in specialtyList)
             {
-                if (levelId.Equals(sb.LevelID))
+                if (levelId.Equals(sb.LevelID) && !specialtyListByLevelId.Exists(s => string.Equals(s.SpecialtyID, sb.SpecialtyID)))
                 {
                     specialtyListByLevelId.Add(sb);
                 }
