@@ -72,7 +72,7 @@ namespace Melroro.BusinessCommon.Services.Impl
             {
                 return;
             }
-            timer.Close();
+            timer.Stop();
         }
 
         /// <summary>
@@ -169,9 +169,12 @@ namespace Melroro.BusinessCommon.Services.Impl
                 try
                 {
                     ServerSynchroFileLService.SynchroFileOnce(PathUtil.GetFullPath(task.FilePath));
-                    task.Md5 = md5;
-                    task.LatelyTime = TimeUtil.GetTimeString(DateTime.Now, "s");
-                    UpdateTaskInfo();
+                    lock (taskInfo)
+                    {
+                        task.Md5 = md5;
+                        task.LatelyTime = TimeUtil.GetTimeString(DateTime.Now, "s");
+                        UpdateTaskInfo();
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -317,6 +320,10 @@ namespace Melroro.BusinessCommon.Services.Impl
         public void Dispose()
         {
             Stop();
+            if (timer != null)
+            {
+                timer.Close();
+            }
         }
         #endregion
 
