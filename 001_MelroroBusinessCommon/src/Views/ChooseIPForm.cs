@@ -29,7 +29,10 @@ namespace Melroro.BusinessCommon.Views
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            Constant.localIP = IPCombox.SelectedValue.ToString();
+            if (IPCombox.SelectedValue != null)
+            {
+                Constant.localIP = IPCombox.SelectedValue.ToString();
+            }
             this.Close();
         }
 
