@@ -136,12 +136,13 @@ namespace Melroro.BusinessCommon.Views.Examing
         /// <param name="message">消息</param>
         public static void SetProgressMessage(String message)
         {
+            ProgressForm form = null;
             //多个线程同时请求窗口时进行同步
             lock (sychroObject)
             {
                 if (progressForm != null && !progressForm.IsDisposed)
                 {
-                    progressForm.SetMessage(message);
+                    form = progressForm;
                 }
                 else
                 {
@@ -149,6 +150,17 @@ namespace Melroro.BusinessCommon.Views.Examing
                     {
                         messageList.Add(message);
                     }
+                }
+            }
+            if (form != null)
+            {
+                try
+                {
+                    form.SetMessage(message);
+                }
+                catch (InvalidOperationException)
+                {
+                    //窗口已关闭，忽略消息
                 }
             }
         }
