@@ -267,6 +267,8 @@ namespace Melroro.BusinessCommon.Views.Examing
                 LoadQuestion(question, number);
                 number++;
             }
+            pnlContent.PerformLayout();
+            pnlContent_SizeChanged(pnlContent, EventArgs.Empty);
             pnlContent.Focus();
             this.SetQuestionInstruction();
         }
