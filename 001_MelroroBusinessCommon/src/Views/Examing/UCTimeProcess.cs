@@ -118,6 +118,11 @@ namespace Melroro.BusinessCommon.Views.Examing
             this.timer = new System.Timers.Timer();
             this.timer.Interval = 1000; //1秒
             this.timer.Elapsed += new System.Timers.ElapsedEventHandler(timer_Tick);
+            this.Disposed += (s, e) =>
+            {
+                this.timer.Stop();
+                this.timer.Dispose();
+            };
         }
 
         private void timer_Tick(object sender, System.Timers.ElapsedEventArgs e)
@@ -181,6 +186,7 @@ namespace Melroro.BusinessCommon.Views.Examing
                 this.Stop();
                 this.timer.Dispose();
             }
+            this.Dispose();
         }
 
         #endregion
