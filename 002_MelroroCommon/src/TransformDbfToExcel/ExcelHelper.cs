@@ -121,7 +121,6 @@ namespace TransformDbfToExcel
                     for (int jj = 0; jj < _ds.Columns.Count; jj++)
                     {
                         columnValue = dr[jj];
-                        cells.AddValueCell(indexRow, indexCol, columnValue);
                         cells.AddValueCellXF(indexRow, indexCol, columnValue, cellXF);
                         indexCol++;
                     }
