@@ -19,6 +19,7 @@ namespace Melroro.Common.Util.Compress
 
 		private ZipEntry entry;
 		private ZipOutputStream outStream;
+		private Stream outBaseStream;
 
 		private ZipInputStream inStream;
 
@@ -57,6 +58,7 @@ namespace Melroro.Common.Util.Compress
 
 		private void InitOutZipStream(Stream zipStream)
 		{
+			outBaseStream = zipStream;
 			outStream = new ZipOutputStream(zipStream);
 		}
 
@@ -238,8 +240,10 @@ namespace Melroro.Common.Util.Compress
 		{
 			if (outStream != null)
 			{
-				byte[] buffer = new byte[outStream.Length];
-				outStream.Read(buffer, 0, buffer.Length);
+				outStream.Finish();
+				byte[] buffer = new byte[outBaseStream.Length];
+				outBaseStream.Position = 0;
+				outBaseStream.Read(buffer, 0, buffer.Length);
 				return buffer;
 			}
 			return null;
