@@ -657,7 +657,7 @@ namespace Melroro.Common.Util.Crypto
             UInt32 lenCompress = 0x00;
             try
             {
-                inFile = new FileStream(inFilePath, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+                inFile = new FileStream(inFilePath, FileMode.Open, FileAccess.Read);
                 if (type == CompressType.Compress)
                 {
                     //先进行压缩
@@ -666,7 +666,7 @@ namespace Melroro.Common.Util.Crypto
                     memoryStream.Write(inBufferLenInBytes, 0, 8);
                     byte[] inBytes = new byte[inBufferLen];
                     inFile.Read(inBytes, 0, Convert.ToInt32(inBufferLen));
-                    byte[] outBytes = new byte[inBufferLen * 2];
+                    byte[] outBytes = new byte[inBufferLen * 2 + defaultBufferSize];
                     int status = NativeMethod.c_compress(inBytes, Convert.ToUInt32(inBufferLen), outBytes, ref lenCompress);
                     if (status != 0)
                     {
@@ -693,6 +693,7 @@ namespace Melroro.Common.Util.Crypto
                         throw new Exception("解压缩过程出错.错误编码:" + status.ToString());
                     }
                     memoryStream.Write(outBytes, 0, Convert.ToInt32(lenCompress));
+                    memoryStream.Position = 0;
                 }
             }
             catch (Exception e)
