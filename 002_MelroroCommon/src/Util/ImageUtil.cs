@@ -27,6 +27,7 @@ namespace Melroro.Common.Util
                 content = new byte[stream.Length];
                 stream.Read(content, 0, content.Length);
                 ms.Write(content, 0, content.Length);
+                ms.Position = 0;
             }
             Image img = Image.FromStream(ms);
             return img;
