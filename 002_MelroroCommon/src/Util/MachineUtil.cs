@@ -225,7 +225,7 @@ namespace Melroro.Common.Util
         {
             try
             {
-                ManagementObject mo = new ManagementObject("win32_logicaldisk.deviceid=" + path);
+                ManagementObject mo = new ManagementObject("win32_logicaldisk.deviceid=\"" + path.TrimEnd(':') + ":\"");
                 mo.Get();
                 Int64 free = Convert.ToInt64(mo["Size"]);
 
@@ -241,7 +241,7 @@ namespace Melroro.Common.Util
         {
             try
             {
-                ManagementObject mo = new ManagementObject("win32_logicaldisk.deviceid=" + root);
+                ManagementObject mo = new ManagementObject("win32_logicaldisk.deviceid=\"" + root.TrimEnd(':') + ":\"");
                 mo.Get();
                 Int64 free = Convert.ToInt64(mo["FreeSpace"]);
 
@@ -639,16 +639,16 @@ namespace Melroro.Common.Util
         }
         private string FormatSpeed(long lSpeed, string unit)
         {
-            long sepr = 1024L * 1024L;
+            long sepr = 1L;//MaxClockSpeed以MHz为单位
             if (unit.ToLower() == "m")
-                sepr = 1024L * 1024L;
+                sepr = 1L;
             if (unit.ToLower() == "g")
-                sepr = 1024L * 1024L * 1024L;
+                sepr = 1000L;
 
             System.Globalization.NumberFormatInfo numberFormatInfo = new System.Globalization.NumberFormatInfo();
             decimal lResult;
 
-            lResult = (lSpeed * 1) / sepr;
+            lResult = (decimal)lSpeed / sepr;
             string strTemp = Math.Round(lResult, 2).ToString();
 
             return strTemp;
