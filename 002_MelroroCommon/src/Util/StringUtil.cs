@@ -210,7 +210,7 @@ namespace Melroro.Common.Util
                 }
                 else
                 {
-                    if (numberHT.Count >= 9999)
+                    if (numberHT.Count >= 9999 || numberHT.Count >= Math.Pow(10, Length))
                     {
                         numberHT.Clear();
                     }
@@ -230,7 +230,9 @@ namespace Melroro.Common.Util
             for (int i = 0; i <= num - 1; i++)
             {
                 tmp = ra.Next(minValue, maxValue);
-                arrNum[i] = getNum(arrNum, tmp, minValue, maxValue, ra);
+                int[] used = new int[i];
+                Array.Copy(arrNum, used, i);
+                arrNum[i] = getNum(used, tmp, minValue, maxValue, ra);
 
             }
 
@@ -245,7 +247,7 @@ namespace Melroro.Common.Util
                 {
                     tmp = ra.Next(minValue, maxValue);
                     // 递归
-                    getNum(arrNum, tmp, minValue, maxValue, ra);
+                    return getNum(arrNum, tmp, minValue, maxValue, ra);
                 }
             }
             return tmp;
@@ -298,17 +300,17 @@ namespace Melroro.Common.Util
 
             if (num >= 100 && num < 1000)
             {
-                return GetChineseNum(num / 100) + "百" + GetChineseNum(num % 100);
+                return GetChineseNum(num / 100) + "百" + (num % 100 > 0 && num % 100 < 10 ? "零" : "") + GetChineseNum(num % 100);
             }
 
             if (num >= 1000 && num < 10000)
             {
-                return GetChineseNum(num / 1000) + "千" + GetChineseNum(num % 1000);
+                return GetChineseNum(num / 1000) + "千" + (num % 1000 > 0 && num % 1000 < 100 ? "零" : "") + GetChineseNum(num % 1000);
             }
 
             if (num >= 10000 && num < 100000)
             {
-                return GetChineseNum(num / 10000) + "万" + GetChineseNum(num % 10000);
+                return GetChineseNum(num / 10000) + "万" + (num % 10000 > 0 && num % 10000 < 1000 ? "零" : "") + GetChineseNum(num % 10000);
             }
 
             return "";
