@@ -15,7 +15,7 @@ namespace Melroro.Common.Util
         /// <returns></returns>
         public static long GetCurrentTimeStamp()
         {
-            double ms1 = (DateTime.Now - stardTime).TotalMilliseconds * 1000;
+            double ms1 = (DateTime.UtcNow - stardTime).TotalMilliseconds * 1000;
             return (long)ms1;
         }
         public static int CompareTimeSpan(string timeSpanA, string timeSpanB)
