@@ -101,6 +101,10 @@ namespace Melroro.ExamClient.Services.Imp
             string roomId = ExamClientFile.ExamConfigFile.RoomId;
             string roundId = machine.RoundID;
             Organization orgInfo = CommonFile.OrganizationInfoFile.GetOrganizationByRoomId(roomId);
+            if (orgInfo == null)
+            {
+                return false;
+            }
             string testPwd = this.EncryptRoundPwdLService.DecryptTestPwd(orgInfo.OrgID, machine.ExamPwd);
             if (this.EncryptRoundPwdLService.IsTestPwdRight(orgInfo.OrgID, roundId, testPwd))
             {
