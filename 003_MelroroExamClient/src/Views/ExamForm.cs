@@ -465,7 +465,11 @@ namespace Melroro.ExamClient.Views
                     return true;
                 }
 
-                MSMachine machine = MachineStateLService.GetMachine();
+                MSMachine machine = MachineStateLService != null ? MachineStateLService.GetMachine() : null;
+                if (machine == null)
+                {
+                    return base.ProcessCmdKey(ref msg, keyData);
+                }
                 if (String.Equals(machine.State, ((Int32)StateCodeEnum.WaitingState).ToString()))
                 {
                     if (this.Controls.Contains(ucWaiting))
