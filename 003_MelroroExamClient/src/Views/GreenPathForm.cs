@@ -600,11 +600,18 @@ namespace Melroro.ExamClient.Views
 
                 new waitableasync(new AsyncDelegate(() =>
                 {
-                    string fileNameWithoutPath = System.IO.Path.GetFileName(currentAnswerFile.FilePath);
-                    currentAnswerFile.FilePath = string.Format(answerFilePath, roundId, fileNameWithoutPath);
-                    AnswerLService.SaveCertainAnswerFile(currentAnswerFile);
-                    AnswerLService.UpdateLocalFile(currentAnswerFile, examineeId, roundId);
-                    MessageBox.Show("考生答题包导入成功，将会重新登录！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    try
+                    {
+                        string fileNameWithoutPath = System.IO.Path.GetFileName(currentAnswerFile.FilePath);
+                        currentAnswerFile.FilePath = string.Format(answerFilePath, roundId, fileNameWithoutPath);
+                        AnswerLService.SaveCertainAnswerFile(currentAnswerFile);
+                        AnswerLService.UpdateLocalFile(currentAnswerFile, examineeId, roundId);
+                        MessageBox.Show("考生答题包导入成功，将会重新登录！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    }
+                    catch (BusinessException ex)
+                    {
+                        MessageBox.Show("考生答题包导入失败:" + ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    }
                 }));
             }
             catch (BusinessException ex)
