@@ -83,7 +83,7 @@ namespace Melroro.Windows.Forms
 
         protected override void OnKeyDown(KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Enter)
+            if (e.KeyCode == Keys.Space)
             {
                 if (!canCheck)
                 {
@@ -96,7 +96,7 @@ namespace Melroro.Windows.Forms
         protected override void OnKeyUp(KeyEventArgs kevent)
         {
             base.OnKeyUp(kevent);
-            if (kevent.KeyCode == Keys.Enter)
+            if (kevent.KeyCode == Keys.Space)
             {
                 if (!canCheck)
                 {
