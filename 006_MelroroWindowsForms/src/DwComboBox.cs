@@ -30,7 +30,7 @@ namespace Melroro.Windows.Forms
         [Browsable(false)]
         public object Value
         {
-            get { return SelectedValue; }
+            get { return SelectedIndex < 0 ? null : (string.IsNullOrEmpty(ValueMember) ? SelectedItem : FilterItemOnProperty(SelectedItem, ValueMember)); }
             set
             {
                 for (int i = 0; i < Items.Count; i++)
