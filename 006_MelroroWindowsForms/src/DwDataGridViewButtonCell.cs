@@ -56,24 +56,28 @@ namespace Melroro.Windows.Forms
         
         //当前单元格的状态
         private ButtonStatu statu = ButtonStatu.Normal;
+        private int statuRow = -1;
         private ButtonStyle buttonStyle = ButtonStyle.System;
 
         protected override void OnMouseDown(DataGridViewCellMouseEventArgs e)
         {            
             base.OnMouseDown(e);
             statu = ButtonStatu.Pressed;
+            statuRow = e.RowIndex;
         }
 
         protected override void OnMouseUp(DataGridViewCellMouseEventArgs e)
         {
             base.OnMouseUp(e);
             statu = ButtonStatu.Selected;
+            statuRow = e.RowIndex;
         }
 
         protected override void OnMouseEnter(int rowIndex)
         {
             base.OnMouseEnter(rowIndex);
             statu = ButtonStatu.Selected;
+            statuRow = rowIndex;
         }
         protected override void OnMouseLeave(int rowIndex)
         {
@@ -112,11 +116,11 @@ namespace Melroro.Windows.Forms
             }
             else if (buttonStyle == ButtonStyle.Vista)
             {
-                DwDataGridViewButtonRenderer.PaintVs(this, graphics, statu, cellBounds);
+                DwDataGridViewButtonRenderer.PaintVs(this, graphics, rowIndex == statuRow ? statu : ButtonStatu.Normal, cellBounds);
             }
             else if (buttonStyle == ButtonStyle.XP)
             {
-                DwDataGridViewButtonRenderer.PaintXP(this, graphics, statu, cellBounds);
+                DwDataGridViewButtonRenderer.PaintXP(this, graphics, rowIndex == statuRow ? statu : ButtonStatu.Normal, cellBounds);
             }
         }
 
