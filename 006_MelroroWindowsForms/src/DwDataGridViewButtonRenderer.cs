@@ -333,7 +333,7 @@ namespace Melroro.Windows.Forms
 				using (PathGradientBrush backBrush = new PathGradientBrush(backPath) ) 
 				{
 					backBrush.WrapMode = WrapMode.Clamp;
-					backBrush.CenterPoint = new PointF( Convert.ToSingle(cellBounds.Width / 2) , Convert.ToSingle(cellBounds.Bottom) );
+					backBrush.CenterPoint = new PointF( Convert.ToSingle(cellBounds.X + cellBounds.Width / 2) , Convert.ToSingle(cellBounds.Bottom) );
 					backBrush.CenterColor = ColorTable.ButtonBgCenter;
 					backBrush.SurroundColors = new Color[] { ColorTable.ButtonBgOut };
 					Blend blend = new Blend( 3 );
@@ -354,18 +354,18 @@ namespace Melroro.Windows.Forms
 			Rectangle rOut = Rectangle.FromLTRB(
 				cellBounds.X,
 				cellBounds.Y,
-				cellBounds.Width,
-				cellBounds.Height);
+				cellBounds.Right,
+				cellBounds.Bottom);
 			Rectangle rIn = Rectangle.FromLTRB(
 				cellBounds.X + 1,
 				cellBounds.Y + 1,
-				cellBounds.Width - 2,
-				cellBounds.Height - 2);
+				cellBounds.Right - 2,
+				cellBounds.Bottom - 2);
 			Rectangle rGloss = Rectangle.FromLTRB(
 				cellBounds.X + 1,
 				cellBounds.Y + 1,
-				cellBounds.Width - 2,
-				Convert.ToInt32(cellBounds.Height * 0.36));
+				cellBounds.Right - 2,
+				cellBounds.Y + Convert.ToInt32(cellBounds.Height * 0.36));
 			using ( GraphicsPath pathOut = Render.RoundRectangle(rOut,3)) 
 			{
 				using ( SolidBrush backOut = new SolidBrush(ColorTable.ButtonBgOut) )
@@ -401,18 +401,18 @@ namespace Melroro.Windows.Forms
 			Rectangle rOut = Rectangle.FromLTRB(
 				cellBounds.X,
 				cellBounds.Y,
-				cellBounds.Width,
-				cellBounds.Height);
+				cellBounds.Right,
+				cellBounds.Bottom);
 			Rectangle rIn = Rectangle.FromLTRB(
 				cellBounds.X + 1,
 				cellBounds.Y + 1,
-				cellBounds.Width - 2,
-				cellBounds.Height - 2);
+				cellBounds.Right - 2,
+				cellBounds.Bottom - 2);
 			Rectangle rGloss = Rectangle.FromLTRB(
 				cellBounds.X + 1,
 				cellBounds.Y + 1,
-				cellBounds.Width - 2,
-				Convert.ToInt32(cellBounds.Height * 0.36));
+				cellBounds.Right - 2,
+				cellBounds.Y + Convert.ToInt32(cellBounds.Height * 0.36));
 			using ( GraphicsPath pathOut = Render.RoundRectangle(rOut,3)) 
 			{
 				using ( SolidBrush backOut = new SolidBrush(ColorTable.ButtonSelectedBgOut) )
@@ -447,18 +447,18 @@ namespace Melroro.Windows.Forms
 			Rectangle rOut = Rectangle.FromLTRB(
 				cellBounds.X,
 				cellBounds.Y,
-				cellBounds.Width,
-				cellBounds.Height);
+				cellBounds.Right,
+				cellBounds.Bottom);
 			Rectangle rIn = Rectangle.FromLTRB(
 				cellBounds.X + 1,
 				cellBounds.Y + 1,
-				cellBounds.Width - 2,
-				cellBounds.Height - 2);
+				cellBounds.Right - 2,
+				cellBounds.Bottom - 2);
 			Rectangle rGloss = Rectangle.FromLTRB(
 				cellBounds.X + 1,
 				cellBounds.Y + 1,
-				cellBounds.Width - 2,
-				Convert.ToInt32(cellBounds.Height * 0.36));
+				cellBounds.Right - 2,
+				cellBounds.Y + Convert.ToInt32(cellBounds.Height * 0.36));
 			using ( GraphicsPath pathOut = Render.RoundRectangle(rOut,3)) 
 			{
 				using ( SolidBrush backOut = new SolidBrush(ColorTable.ButtonPressedBgOut) )
@@ -501,7 +501,7 @@ namespace Melroro.Windows.Forms
 				StringFormat sf = new StringFormat();
 				sf.Alignment = StringAlignment.Center;
 				sf.LineAlignment = StringAlignment.Center; 
-				g.DrawString(text, button.Style.Font, textBrush, cellBounds, sf );
+				g.DrawString(text, button.Style.Font ?? button.DataGridView.DefaultCellStyle.Font, textBrush, cellBounds, sf );
 			}
 		}
 
