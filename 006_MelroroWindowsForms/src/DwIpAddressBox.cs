@@ -20,7 +20,7 @@ namespace Melroro.Windows.Forms
         {
             for (int i = 0; i < fields.Length; i++)
             {
-                TextBox field = new TextBox { BorderStyle = BorderStyle.None, MaxLength = 3, TextAlign = HorizontalAlignment.Center, Tag = i };
+                TextBox field = new TextBox { BorderStyle = BorderStyle.None, MaxLength = 3, TextAlign = HorizontalAlignment.Center, Tag = i, TabStop = i == 0 };
                 field.KeyPress += Field_KeyPress;
                 field.KeyDown += Field_KeyDown;
                 field.TextChanged += Field_TextChanged;
