@@ -80,6 +80,19 @@ namespace Melroro.Windows.Forms
             }
         }
 
+        protected override void OnClick(System.EventArgs e)
+        {
+            if (!canCheck)
+            {
+                bool autoCheck = this.AutoCheck;
+                this.AutoCheck = false;
+                base.OnClick(e);
+                this.AutoCheck = autoCheck;
+                return;
+            }
+            base.OnClick(e);
+        }
+
         protected override void OnKeyDown(KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Space)
