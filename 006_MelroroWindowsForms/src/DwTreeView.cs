@@ -50,7 +50,10 @@ namespace Melroro.Windows.Forms
         /// <param name="valueMember">显示值成员</param>
         public void BindSource(TreeNode parentNode, IList sourceList, string displayMember, string valueMember)
         {
-            this.Nodes.Clear();
+            if (parentNode == null || parentNode.TreeView != this)
+            {
+                this.Nodes.Clear();
+            }
             BindingFlags bindFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.GetProperty;
             foreach (object source in sourceList)
             {
