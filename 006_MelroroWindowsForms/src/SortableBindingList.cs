@@ -42,11 +42,15 @@ namespace Melroro.Windows.Forms
 
         protected override void ApplySortCore(PropertyDescriptor prop, ListSortDirection direction)
         {
-            List<T> items = (List<T>)Items;
+            List<T> items = new List<T>(Items);
             Type sortType;
             sortTypes.TryGetValue(prop.Name, out sortType);
             Comparison<T> compare = (a, b) => Compare(Key(prop.GetValue(a), sortType), Key(prop.GetValue(b), sortType));
             items.Sort(direction == ListSortDirection.Ascending ? compare : (a, b) => compare(b, a));
+            for (int i = 0; i < items.Count; i++)
+            {
+                Items[i] = items[i];
+            }
             sortProperty = prop;
             sortDirection = direction;
             isSorted = true;
