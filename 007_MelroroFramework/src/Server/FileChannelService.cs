@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Melroro.Common.Exceptions;
 using Melroro.Common.Util;
@@ -38,7 +39,14 @@ namespace Melroro.Framework.Server
         private string GetPath(string serverFile)
         {
             string relative = serverFile.Trim('\\', '/').Replace('\\', Path.DirectorySeparatorChar);
-            return Path.GetFullPath(Path.Combine(PathUtil.GetFullPath(RootDirectory ?? ""), relative));
+            string root = Path.GetFullPath(PathUtil.GetFullPath(RootDirectory ?? ""));
+            string path = Path.GetFullPath(Path.Combine(root, relative));
+            string prefix = root.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            if (!(path + Path.DirectorySeparatorChar).StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
+            {
+                throw new BusinessException("服务器上没有文件" + serverFile);
+            }
+            return path;
         }
     }
 }
