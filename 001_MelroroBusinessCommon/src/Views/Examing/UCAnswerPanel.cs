@@ -103,6 +103,11 @@ namespace Melroro.BusinessCommon.Views.Examing
             timer1 = new System.Timers.Timer();
             timer1.Interval = 30000;
             timer1.Elapsed += new ElapsedEventHandler(timer1_Tick);
+            this.Disposed += (s, e) =>
+            {
+                timer1.Stop();
+                timer1.Dispose();
+            };
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint, true);
 
             messageForm = ApplicationContextManager.Get<MessageForm>("MessageForm");
@@ -930,6 +935,7 @@ namespace Melroro.BusinessCommon.Views.Examing
                 timer1.Stop();
                 timer1.Dispose();
             }
+            this.Dispose();
         }
 
         private void pnlTop_SizeChanged(object sender, EventArgs e)
