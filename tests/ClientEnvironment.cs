@@ -96,6 +96,7 @@ namespace Melroro.Tests
         {
             ui.Dispose();
             Ui.Get<Melroro.BusinessCommon.Views.Examing.UCTimeProcess>(panel, "ucTimeProcess1").Stop();
+            Ui.Get<System.Timers.Timer>(panel, "timer1").Stop();
             Form host = panel.FindForm();
             host.Controls.Clear();
             host.Dispose();
