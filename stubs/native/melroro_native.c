@@ -2,7 +2,7 @@
  * Stand-in for the Windows DLLs that the Melroro programs call through P/Invoke
  * (mapped by the <dllmap> entries of each assembly's .dll.config):
  *   crypto.dll   - Encrypt/Decrypt, Encrypt_* and Decrypt_*, Generate_MD: real AES and
- *                  digests through OpenSSL's libcrypto (enum values of Crypto.2.cs)
+ *                  digests through OpenSSL's libcrypto (enum values of CryptoTypes.cs)
  *   deflate.dll  - c_compress/c_uncompress: real zlib streams
  *   kernel32.dll - FlushFileBuffers (fsync of the file descriptor that Mono hands as
  *                  the handle); GetCurrentProcess (plain stand-in)

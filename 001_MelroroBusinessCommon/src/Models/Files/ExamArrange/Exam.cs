@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 namespace Melroro.BusinessCommon.Models.Files.ExamArrange
 {
     /// <summary>
-    /// Exam - 考试安排考场对象（其余成员在Exam.2.cs）
+    /// Exam - 考试安排考场对象（其余成员在Exam.Arrangement.cs）
     /// </summary>
     public partial class Exam
     {
