@@ -148,7 +148,7 @@ namespace Melroro.Tests.Client
         {
             ClientEnvironment.Start();
             ClientEnvironment.ClearPacks();
-            string practiceData = Path.Combine(Helpers.BinDir, "..", "..", "003_MelroroExamClient", "Practice", "Data");
+            string practiceData = Path.Combine(Helpers.BinDir, "..", "..", "Melroro.ExamClient", "Practice", "Data");
             foreach (string file in Directory.GetFiles(practiceData, "*", SearchOption.AllDirectories))
             {
                 string target = Path.Combine(Helpers.BinDir, "Data", file.Substring(practiceData.Length + 1));
