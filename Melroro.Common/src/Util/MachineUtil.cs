@@ -227,9 +227,9 @@ namespace Melroro.Common.Util
             {
                 ManagementObject mo = new ManagementObject("win32_logicaldisk.deviceid=\"" + path.TrimEnd(':') + ":\"");
                 mo.Get();
-                Int64 free = Convert.ToInt64(mo["Size"]);
+                Int64 size = Convert.ToInt64(mo["Size"]);
 
-                return WMIManager.FormatSize(free, "g");
+                return WMIManager.FormatSize(size, "g");
             }
             catch
             {
@@ -645,7 +645,6 @@ namespace Melroro.Common.Util
             if (unit.ToLower() == "g")
                 sepr = 1000L;
 
-            System.Globalization.NumberFormatInfo numberFormatInfo = new System.Globalization.NumberFormatInfo();
             decimal lResult;
 
             lResult = (decimal)lSpeed / sepr;
