@@ -394,7 +394,7 @@ namespace Melroro.BusinessCommon.Views.Examing
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            int jj = 0;
+            int chosenCount = 0;
             List<BaseQuestion> questionList = new List<BaseQuestion>();
             foreach (Control control in pnlContent.Controls)
             {
@@ -403,7 +403,7 @@ namespace Melroro.BusinessCommon.Views.Examing
                     DwCheckBox ckb = control as DwCheckBox;
                     if (ckb.Checked)
                     {
-                        jj++;
+                        chosenCount++;
                     }
                     else
                     {
@@ -415,9 +415,9 @@ namespace Melroro.BusinessCommon.Views.Examing
                     }
                 }
             }
-            if (jj != selectCount)
+            if (chosenCount != selectCount)
             {
-                MessageBox.Show("当前题型必须选择" + selectCount + "道题,目前选择了" + jj + "道题");
+                MessageBox.Show("当前题型必须选择" + selectCount + "道题,目前选择了" + chosenCount + "道题");
                 return;
             }
             if (!isAllContentViewed)
@@ -427,7 +427,7 @@ namespace Melroro.BusinessCommon.Views.Examing
             }
             MessageForm messageForm = ApplicationContextManager.Get<MessageForm>("MessageForm");
             messageForm.Title = "选择信息";
-            messageForm.Description = "当前选择了" + jj + "道题，选择后不可修改，您确定要继续？";
+            messageForm.Description = "当前选择了" + chosenCount + "道题，选择后不可修改，您确定要继续？";
             messageForm.SetTextStyle();
             if (messageForm.ShowDialog() != DialogResult.OK)
             {
