@@ -121,6 +121,14 @@ namespace Melroro.Tests.Client
             StartWithPacks(StandInServer.DownPort);
             var login = ClientEnvironment.Get<UCLogin>("UCLogin");
             Ui.Get<DwTextBox>(login, "txtExamineeId").Text = SampleData.ExamineeId("01", 1);
+            string roundBefore = MachineState.GetMachine().RoundID;
+
+            // A wrong password, then the form closed: nothing is saved.
+            using (new Ui(Ui.Answer(DialogResult.Yes), form => { SetRound("01", "9999")(form); Ui.Click(form, "dwButton1_Click"); }, Ui.Answer(DialogResult.OK), Ui.Answer(DialogResult.OK)))
+            {
+                Ui.Click(login, "btnOk_Click");
+            }
+            Assert.Equal(roundBefore, MachineState.GetMachine().RoundID);
 
             using (new Ui(Ui.Answer(DialogResult.Yes), SetRound("01", SampleData.ExamPwd), Ui.Answer(DialogResult.OK)))
             {

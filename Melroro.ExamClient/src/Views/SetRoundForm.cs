@@ -49,9 +49,6 @@ namespace Melroro.ExamClient.Views
 
             string roomID = cbbRoomList.SelectedValue.ToString();
             string roundID = cbbRoundList.SelectedValue.ToString();
-            ExamConfigLService.UpdateRoomId(roomID);
-            MachineStateLService.UpdateMachine(roundID, null, Common.Util.MachineUtil.GetLocalIP(), null);
-
             string examPwd = txtExamPwd.Text;
             var organization = CommonFile.OrganizationInfoFile.GetOrganizationByRoomId(roomID);
             if (!EncryptRoundPwdLService.IsTestPwdRight(organization.OrgID, roundID, examPwd))
@@ -61,6 +58,8 @@ namespace Melroro.ExamClient.Views
                 return;
             }
 
+            ExamConfigLService.UpdateRoomId(roomID);
+            MachineStateLService.UpdateMachine(roundID, null, Common.Util.MachineUtil.GetLocalIP(), null);
             MachineStateLService.UpdateExamPwd(examPwd);
 
             DialogResult = DialogResult.OK;
