@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Melroro.Common.Exceptions;
+using Melroro.Common.Util;
 using Melroro.Common.Util.Files;
 using Xunit;
 
@@ -41,6 +42,14 @@ namespace Melroro.Tests.Common
                 File.Copy(s["a.xml"], s["a.xml.backup"], true);
                 Assert.Throws<FileException>(() => FileManager.Read<SampleFile>(s.Rel("a.xml")));
             }
+        }
+
+        [Fact]
+        public void XmlSerializedObjectDeserializesBackToItsType()
+        {
+            byte[] xml = StringUtil.XmlSerializeObject(new SampleFile { Name = "考场一" });
+
+            Assert.Equal("考场一", Assert.IsType<SampleFile>(StringUtil.DeXmlSerializeObject(xml, typeof(SampleFile))).Name);
         }
     }
 }

@@ -395,14 +395,15 @@ namespace Melroro.Common.Util
         /// XML反序列化对象
         /// </summary>
         /// <param name="buffer"></param>
+        /// <param name="type">序列化前对象的类型</param>
         /// <returns></returns>
-        public static object DeXmlSerializeObject(byte[] buffer)
+        public static object DeXmlSerializeObject(byte[] buffer, Type type)
         {
             object result = null;
             using (MemoryStream outMemory = new MemoryStream(buffer))
             {
                 XmlSerializer serializer = 
-                    new XmlSerializer(buffer.GetType());
+                    new XmlSerializer(type);
                 result = serializer.Deserialize(outMemory);
             }
             return result;
