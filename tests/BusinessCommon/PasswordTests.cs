@@ -32,6 +32,7 @@ namespace Melroro.Tests.BusinessCommon
             Assert.False(service.IsMonitorPwdRight(org, "02", "01", SampleData.ExamPwd));
             Assert.Equal(SampleData.CorePwd("01"), service.GetCorePassword(org, "01", SampleData.ExamPwd));
             Assert.Throws<BusinessException>(() => service.GetCorePassword(org, "01", "9999"));
+            Assert.Equal(SampleData.CorePwd("01"), service.GetEncryptRoundPwd(org).GetPaperKey("01", "01", SampleData.ExamPwd));
             Assert.Equal(SampleData.PackPwd, service.GetPackPwd(org, SampleData.SystemPwd));
             Assert.Equal(SampleData.ExamPwd, service.DecryptTestPwd(org, service.EncryptTestPwd(org, SampleData.ExamPwd)));
         }

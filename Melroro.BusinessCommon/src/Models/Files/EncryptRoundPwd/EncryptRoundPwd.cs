@@ -76,8 +76,7 @@ namespace Melroro.BusinessCommon.Models.Files.EncryptRoundPwd
                 }
 
                 //验证开考密码
-                bytes = System.Text.Encoding.Default.GetBytes(testPwd);
-                if (!StringUtil.Equals(rpo.TestPwdMD5, EncryptionUtil.MD5(bytes)))
+                if (!StringUtil.Equals(rpo.TestPwdMD5, EncryptionUtil.Hash(testPwd)))
                 {
                     throw new Common.Exceptions.BusinessException("开考密码验证失败！");
                 }
